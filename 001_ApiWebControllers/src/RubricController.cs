@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Http;
+using log4net;
+using System.Reflection;
+using Logic;
+using Logic.Interfaces;
+using ViewModels.ViewModels;
+
+namespace Api_Web.Controllers
+{
+    [AllowAnonymous]
+    public class RubricController : ApiController
+    {
+        private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        private readonly IRubricLogic RubricLogic;
+
+        public RubricController()
+        {
+            RubricLogic = new RubricLogic();
+        }
+
+        public RubricController(IRubricLogic logic)
+        {
+            RubricLogic = logic;
+        }
+
+        public IEnumerable<RubricViewModel> Get()
+        {
+            var response = RubricLogic.Get();
+            return response;
+        }
+
+        // search by id
+        public RubricViewModel Get(int id)
+        {
+            return RubricLogic.GetById(id);
+        }
+
+        // Insert
+        public void Post([FromBody]RubricViewModel rubric)
+        {
+            try
+            {
+                RubricLogic.Add(rubric);
+            }
+            catch(Exception ex)
+            {
+                Log.Error(ex);
+            }
+        }
+
+        // Update
+        public void Put([FromBody]RubricViewModel rubric)
+        {
+            RubricLogic.Update(rubric);
+            return;
+        }
+
+        // delete
+        public bool Delete(int id)
+        {
+            try
+            {
+               return RubricLogic.Delete(id);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Data.Interfaces;
+using Entities;
+using Entities.Enums;
+using Logic.Abstraction;
+using Logic.Interfaces;
+using ViewModels;
+using ViewModels.ViewModels;
+using Utilities;
+
+namespace Logic
+{
+    /// <summary>
+    /// Holds no state or behaviour and shares nothing with the BaseLogic classes.
+    /// </summary>
+    public class ActividadProductivaLogic
+    {
+        public ActividadProductivaLogic()
+        {
+        }
+    }
+}

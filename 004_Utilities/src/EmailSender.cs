@@ -1,0 +1,173 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
+using System.Reflection;
+using System.Web;
+using log4net;
+
+namespace Utilities
+{
+    public class EmailSender
+    {
+        protected static ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        public static readonly String WelcomeClientEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
+        public static readonly String WelcomeProfessionalEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
+
+        public static string GetWelcomeClientEmail()
+        {
+            try
+            {
+
+                string html = string.Empty;
+
+                using (StreamReader stream = new StreamReader(HttpContext.Current.Server.MapPath(WelcomeClientEmailTemplate)))
+                {
+                    html = stream.ReadToEnd();
+                }
+
+                return html;
+            }
+            catch (Exception e)
+            {
+                Log.Error("emailsender + " + e);
+                throw;
+            }
+
+        }
+
+        public static bool SendEmail(string mail, string Asunto, string body)
+        {
+            try
+            {
+                var MailServer = new SmtpClient();
+                MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+                MailServer.EnableSsl = true;
+                MailServer.Host = "smtp.gmail.com";
+                MailServer.Port = 587;
+                string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
+                string clave = ConfigurationManager.AppSettings["Clave"].ToString();
+                NetworkCredential credential = new NetworkCredential(emiter, clave);
+                MailServer.UseDefaultCredentials = false;
+                MailServer.Credentials = credential;
+                MailServer.EnableSsl = true;
+                MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+
+
+                var message = new MailMessage();
+                message.From = new MailAddress(emiter);
+                message.To.Add(new MailAddress(mail));
+
+                message.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
+                message.IsBodyHtml = true;
+                message.Body = body;
+
+                MailServer.Send(message);
+
+                return true;
+            }
+            catch (Exception e)
+            {
+                Log.Error("emailsender + " + e);
+                return false;
+            }
+        }
+
+        public static string GetWelcomeProfessionalEmail()
+        {
+            try
+            {
+
+                string html = string.Empty;
+
+                using (StreamReader stream = new StreamReader(HttpContext.Current.Server.MapPath(WelcomeProfessionalEmailTemplate)))
+                {
+                    html = stream.ReadToEnd();
+                }
+
+                return html;
+            }
+            catch (Exception e)
+            {
+                Log.Error("emailsender + " + e);
+                throw;
+            }
+
+        }
+
+        public static bool SendEmailWithImage(string mail)
+        {
+            MailMessage mail2 = new MailMessage();
+            mail2.IsBodyHtml = true;
+            LinkedResource inline = new LinkedResource(@"D:/VosPodesWebApi/Vos Podes/Api Web/EmailTemplates/Images/imagenmail.jpeg");
+            inline.ContentId = Guid.NewGuid().ToString();
+            string bodyText;
+            bodyText = "<img src='cid:" + inline.ContentId + "'" + " style='width: 800px;height: 650px;'" + "/>";
+            AlternateView view = AlternateView.CreateAlternateViewFromString(bodyText, null, "text/html");
+            view.LinkedResources.Add(inline);
+            mail2.AlternateViews.Add(view);
+
+            var MailServer = new SmtpClient();
+            MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+            MailServer.EnableSsl = true;
+            MailServer.Host = "smtp.gmail.com";
+            MailServer.Port = 587;
+            string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
+            string clave = ConfigurationManager.AppSettings["Clave"].ToString();
+            NetworkCredential credential = new NetworkCredential(emiter, clave);
+            MailServer.UseDefaultCredentials = false;
+            MailServer.Credentials = credential;
+            MailServer.EnableSsl = true;
+            MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+            mail2.From = new MailAddress(emiter);
+
+            mail2.To.Add(new MailAddress(mail));
+            mail2.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
+            MailServer.Send(mail2);
+            return true;
+        }
+
+        public static bool SendEmailNuevoContacto(string mail, string nombre)
+        {
+            try
+            {
+                var MailServer = new SmtpClient();
+                MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+                MailServer.EnableSsl = true;
+                MailServer.Host = "smtp.gmail.com";
+                MailServer.Port = 587;
+                string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
+                string clave = ConfigurationManager.AppSettings["Clave"].ToString();
+                NetworkCredential credential = new NetworkCredential(emiter, clave);
+                MailServer.UseDefaultCredentials = false;
+                MailServer.Credentials = credential;
+                MailServer.EnableSsl = true;
+                MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+
+
+                var message = new MailMessage();
+                message.From = new MailAddress(emiter);
+                message.To.Add(new MailAddress(mail));
+
+                message.Subject = "Alguien nuevo quiere contactarse con vos!";
+                message.Body = "Deseas que " + nombre + " se pueda contactar con vos?";
+
+                MailServer.Send(message);
+
+                return true;
+            }
+            catch (Exception e)
+            {
+                Log.Error("emailsender + " + e);
+                return false;
+            }
+        }
+
+    }
+
+
+
+
+}
