@@ -131,7 +131,7 @@ namespace Api_Web.Controllers
                     {
                         LogVM.Id = cli.Id;
                         LogVM.Msg = "OK!";
-                        LogVM.EstadoPago = Convert.ToInt32(Enums.EstadoPagoProfesional.SinPlan);
+                        LogVM.EstadoPago = Convert.ToInt32(Enums.EstadoPagoProfesional.Cliente);
                         LogVM.rol = cli.Role;
                         return true;
                     }

@@ -1,6 +1,5 @@
 using Data.Interfaces;
 using Entities;
-using Entities.Enums;
 using Logic.Abstraction;
 using Logic.Interfaces;
 using ViewModels;

@@ -96,7 +96,7 @@ namespace Logic
                     var locality = unitOfWork.Repository.Get();
                     if (!locality.Any(x => x.Email.ToUpper().Trim() == viewModel.Email.ToUpper().Trim()))
                     {
-                        entities.idRole = (int)Entities.Enums.Roles.Cliente;
+                        entities.idRole = (int)Enums.TipoUsuario.Client;
                         entities = unitOfWork.Repository.Add(entities);
                         unitOfWork.Save();
                         // The email is sent only after Save succeeds. If sending throws, the

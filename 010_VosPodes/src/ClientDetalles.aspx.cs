@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ViewModels.ViewModels;
-using Vos_Podes.Static_Class;
 using System.Web.Configuration;
 using System.Web.UI.HtmlControls;
 using System.Text;

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using ViewModels.ViewModels;
-using Vos_Podes.Static_Class;
 using System.Web.Configuration;
 using System.Net;
 using System.Net.Http;

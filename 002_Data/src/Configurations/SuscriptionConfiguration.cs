@@ -11,14 +11,17 @@ namespace Data.Configurations
     {
         public SuscriptionConfiguration()
         {
-            //table name
-            ToTable("Subscriptions");
+            // Table name keeps the Suscriptions spelling while the entity is Subscription; both
+            // must stay as the database expects.
+            ToTable("Suscriptions");
             HasKey(x => x.Id);
             Property(p => p.Id).HasDatabaseGeneratedOption(DatabaseGeneratedOption.Identity);
 
             //attributes
-            Property(x => x.Name).HasColumnName("Name").HasMaxLength(50);
-            Property(x => x.Price).HasColumnName("Price");
+            Property(x => x.Period).HasColumnName("Period").HasMaxLength(20);
+            // Decimal with no precision given falls back to the provider's default scale, so
+            // fractional prices may be rounded.
+            Property(x => x.Price).HasColumnName("Price").HasColumnType("Decimal");
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ViewModels;
 using ViewModels.ViewModels;
+using HttpCookie = System.Web.HttpCookie;
 
 namespace Front_End
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Utilities.Enums;
+using static Utilities.Enums;
 using ViewModels;
 using ViewModels.ViewModels;
 
@@ -84,7 +84,7 @@ namespace Vos_Podes.Pages
                         }
                         else
                         {                            
-                            Professional.estadoPago = Convert.ToInt32(EstadoPagoProfesional.Pagado);
+                            Professional.estadoPago = Convert.ToInt32(EstadoPagoProfesional.OK);
 
                             string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(Professional);
 

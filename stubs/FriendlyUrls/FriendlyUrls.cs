@@ -1,0 +1,117 @@
+// Stand-in for Microsoft.AspNet.FriendlyUrls (not served here): only the members the site calls.
+// Extensionless URLs reach their .aspx, a GET for "x.aspx" is redirected to "x" when AutoRedirectMode asks for it,
+// and the "AspNet.FriendlyUrls.SwitchView" route records the view a visitor chose (read back by IsMobileView).
+using System;
+using System.Web;
+using System.Web.Compilation;
+using System.Web.Hosting;
+using System.Web.Routing;
+using System.Web.UI;
+
+namespace Microsoft.AspNet.FriendlyUrls
+{
+    public enum RedirectMode { Off, Permanent, Temporary }
+
+    public class FriendlyUrlSettings
+    {
+        public RedirectMode AutoRedirectMode { get; set; }
+    }
+
+    public static class RouteCollectionExtensions
+    {
+        public const string SwitchViewRouteName = "AspNet.FriendlyUrls.SwitchView";
+        internal const string ViewCookie = "AspNet.FriendlyUrls.View";
+
+        public static void EnableFriendlyUrls(this RouteCollection routes, FriendlyUrlSettings settings)
+        {
+            routes.Add(SwitchViewRouteName, new Route("__FriendlyUrls_SwitchView/{view}", new SwitchViewHandler()));
+            routes.Add(new FriendlyUrlRoute(settings ?? new FriendlyUrlSettings()));
+        }
+    }
+
+    class FriendlyUrlRoute : RouteBase
+    {
+        readonly FriendlyUrlSettings settings;
+
+        public FriendlyUrlRoute(FriendlyUrlSettings settings)
+        {
+            this.settings = settings;
+        }
+
+        public override RouteData GetRouteData(HttpContextBase httpContext)
+        {
+            var path = httpContext.Request.AppRelativeCurrentExecutionFilePath ?? "";
+            if (path.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
+            {
+                if (settings.AutoRedirectMode == RedirectMode.Off || httpContext.Request.HttpMethod != "GET"
+                    || !string.IsNullOrEmpty(httpContext.Request.PathInfo))
+                    return null;
+                var target = path.Substring(0, path.Length - 5);
+                if (target.EndsWith("/Default", StringComparison.OrdinalIgnoreCase))
+                    target = target.Substring(0, target.Length - 7);
+                return new RouteData(this, new RedirectHandler(target, settings.AutoRedirectMode == RedirectMode.Permanent));
+            }
+            var page = path.TrimEnd('/') + ".aspx";
+            if (path.Length < 3 || VirtualPathUtility.GetExtension(path) != "" || !HostingEnvironment.VirtualPathProvider.FileExists(page))
+                return null;
+            return new RouteData(this, new PageRouteHandler(page, true));
+        }
+
+        public override VirtualPathData GetVirtualPath(RequestContext requestContext, RouteValueDictionary values) => null;
+    }
+
+    class RedirectHandler : IRouteHandler, IHttpHandler
+    {
+        readonly string target;
+        readonly bool permanent;
+
+        public RedirectHandler(string target, bool permanent)
+        {
+            this.target = target;
+            this.permanent = permanent;
+        }
+
+        public IHttpHandler GetHttpHandler(RequestContext requestContext) => this;
+
+        public bool IsReusable => false;
+
+        public void ProcessRequest(HttpContext context)
+        {
+            var url = VirtualPathUtility.ToAbsolute(target == "~" ? "~/" : target) + context.Request.Url.Query;
+            if (permanent) context.Response.RedirectPermanent(url, false);
+            else context.Response.Redirect(url, false);
+        }
+    }
+
+    class SwitchViewHandler : IRouteHandler, IHttpHandler
+    {
+        RequestContext request;
+
+        public IHttpHandler GetHttpHandler(RequestContext requestContext) => new SwitchViewHandler { request = requestContext };
+
+        public bool IsReusable => false;
+
+        public void ProcessRequest(HttpContext context)
+        {
+            var view = Convert.ToString(request.RouteData.Values["view"]);
+            context.Response.Cookies.Add(new HttpCookie(RouteCollectionExtensions.ViewCookie, view) { Path = "/" });
+            var returnUrl = context.Request.QueryString["ReturnUrl"];
+            context.Response.Redirect(string.IsNullOrEmpty(returnUrl) || !returnUrl.StartsWith("/") ? "~/" : returnUrl, false);
+        }
+    }
+}
+
+namespace Microsoft.AspNet.FriendlyUrls.Resolvers
+{
+    public static class WebFormsFriendlyUrlResolver
+    {
+        /// <summary>The view the visitor chose through the switch-view route, else what the browser is.</summary>
+        public static bool IsMobileView(HttpContextBase httpContext)
+        {
+            var chosen = httpContext.Request.Cookies[RouteCollectionExtensions.ViewCookie];
+            if (chosen != null && !string.IsNullOrEmpty(chosen.Value))
+                return string.Equals(chosen.Value, "Mobile", StringComparison.OrdinalIgnoreCase);
+            return httpContext.Request.Browser != null && httpContext.Request.Browser.IsMobileDevice;
+        }
+    }
+}
