@@ -68,6 +68,10 @@ namespace Data
             modelBuilder.Configurations.Add(new SuscriptionConfiguration());
             modelBuilder.Configurations.Add(new PaymentConfiguration());
             modelBuilder.Configurations.Add(new ContactConfiguration());
+            modelBuilder.Configurations.Add(new RubricConfiguration());
+            modelBuilder.Configurations.Add(new PublishConfiguration());
+            modelBuilder.Configurations.Add(new RegisterImageConfiguration());
+            modelBuilder.Configurations.Add(new RegisterClientImageConfiguration());
         }
 
 

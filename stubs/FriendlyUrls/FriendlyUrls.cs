@@ -24,6 +24,8 @@ namespace Microsoft.AspNet.FriendlyUrls
 
         public static void EnableFriendlyUrls(this RouteCollection routes, FriendlyUrlSettings settings)
         {
+            // Requests for existing .aspx files must reach FriendlyUrlRoute too, for the redirect to their extensionless address.
+            routes.RouteExistingFiles = settings != null && settings.AutoRedirectMode != RedirectMode.Off;
             routes.Add(SwitchViewRouteName, new Route("__FriendlyUrls_SwitchView/{view}", new SwitchViewHandler()));
             routes.Add(new FriendlyUrlRoute(settings ?? new FriendlyUrlSettings()));
         }
@@ -43,8 +45,9 @@ namespace Microsoft.AspNet.FriendlyUrls
             var path = httpContext.Request.AppRelativeCurrentExecutionFilePath ?? "";
             if (path.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
             {
+                var asked = httpContext.Request.RawUrl.Split('?')[0];
                 if (settings.AutoRedirectMode == RedirectMode.Off || httpContext.Request.HttpMethod != "GET"
-                    || !string.IsNullOrEmpty(httpContext.Request.PathInfo))
+                    || !asked.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
                     return null;
                 var target = path.Substring(0, path.Length - 5);
                 if (target.EndsWith("/Default", StringComparison.OrdinalIgnoreCase))
