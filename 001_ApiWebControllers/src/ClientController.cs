@@ -85,16 +85,17 @@ namespace Api_Web.Controllers
         }
 
         // PUT: api/ClientViewModels/5
-        public void Put([FromBody]ClientViewModel client)
+        public bool Put([FromBody]ClientViewModel client)
         {
             try
             {
                 ClientLogic.Update(client);
+                return true;
             }
             catch (Exception e)
             {
                 Log.Error(e);
-                throw e;
+                return false;
             }
 
         }

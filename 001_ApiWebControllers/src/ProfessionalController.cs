@@ -102,7 +102,9 @@ namespace Api_Web.Controllers
             }
         }
 
-        // PUT: api/Professional
+        // PUT: api/Professional/ChangePassword
+        [HttpPut]
+        [Route("api/Professional/ChangePassword")]
         public bool Put([FromBody]ChangePasswordViewModel value)
         {
             try
@@ -122,17 +124,19 @@ namespace Api_Web.Controllers
 
             return false;
         }
-            // PUT: api/Professional/5
-            public void Put([FromBody]ProfessionalViewModel value)
+        // PUT: api/Professional
+        public bool Put([FromBody]ProfessionalViewModel value)
         {
             try
             {
                 ProfessionalLogic.Update(value);
                 Log.Info("Se actualizo el profesional: " + value.Email);
+                return true;
             }
             catch (Exception ex)
             {
                 Log.Error("Error al actualizar el profesional: " + value.Email, ex);
+                return false;
             }
         }
 

@@ -69,9 +69,9 @@ namespace Logic
                         if (FromidCliente > 0)
                         {
                             Log.Info("Obteniendo Contact por 'FromidCliente': " + FromidCliente);
-                            // Loads Cliente and Professional with the contacts so the mapper can
-                            // fill in names and emails.
-                            entities = unitOfWork.Repository.Get(x=> x.FromIdClient ==FromidCliente,null, "Cliente, Professional");
+                            // Loads the addressed Professional with the contacts (Contact has no
+                            // client navigation) so the mapper can fill in its name and email.
+                            entities = unitOfWork.Repository.Get(x=> x.FromIdClient ==FromidCliente,null, "Professional");
                             // Count() enumerates the query inside the using block, before the unit
                             // of work is disposed.
                             Log.Info("Cantidad de contac envidas por el cliente: " + FromidCliente +", son "+ entities.Count());
@@ -82,7 +82,7 @@ namespace Logic
                         if (FromidProfessional > 0)
                         {
                             Log.Info("Obteniendo Contact por 'FromidCliente': " + FromidProfessional);
-                            entities = unitOfWork.Repository.Get(x => x.FromIdProfessional == FromidProfessional , null, "Cliente, Professional");
+                            entities = unitOfWork.Repository.Get(x => x.FromIdProfessional == FromidProfessional , null, "Professional");
                             Log.Info("Cantidad de contac envidas por el cliente: " + FromidProfessional + ", son " + entities.Count());
                         }
                     }

@@ -13,6 +13,11 @@ namespace Utilities
     {
         protected static ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
+        // SMTP server from appSettings SmtpHost, SmtpPort and SmtpSsl.
+        private static string SmtpHost => ConfigurationManager.AppSettings["SmtpHost"];
+        private static int SmtpPort => Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
+        private static bool SmtpSsl => Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
+
         public static readonly String WelcomeClientEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
         public static readonly String WelcomeProfessionalEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
 
@@ -44,15 +49,15 @@ namespace Utilities
             {
                 var MailServer = new SmtpClient();
                 MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-                MailServer.EnableSsl = true;
-                MailServer.Host = "smtp.gmail.com";
-                MailServer.Port = 587;
+                MailServer.EnableSsl = SmtpSsl;
+                MailServer.Host = SmtpHost;
+                MailServer.Port = SmtpPort;
                 string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
                 string clave = ConfigurationManager.AppSettings["Clave"].ToString();
                 NetworkCredential credential = new NetworkCredential(emiter, clave);
                 MailServer.UseDefaultCredentials = false;
                 MailServer.Credentials = credential;
-                MailServer.EnableSsl = true;
+                MailServer.EnableSsl = SmtpSsl;
                 MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
 
 
@@ -101,7 +106,11 @@ namespace Utilities
         {
             MailMessage mail2 = new MailMessage();
             mail2.IsBodyHtml = true;
-            LinkedResource inline = new LinkedResource(@"D:/VosPodesWebApi/Vos Podes/Api Web/EmailTemplates/Images/imagenmail.jpeg");
+            // An empty (not null) body: Mono's SmtpClient otherwise sends the single view alone,
+            // without its linked image.
+            mail2.Body = string.Empty;
+            // The image ships with the application, under its root (AppDomain base directory).
+            LinkedResource inline = new LinkedResource(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EmailTemplates", "Images", "imagenmail.jpeg"));
             inline.ContentId = Guid.NewGuid().ToString();
             string bodyText;
             bodyText = "<img src='cid:" + inline.ContentId + "'" + " style='width: 800px;height: 650px;'" + "/>";
@@ -111,15 +120,15 @@ namespace Utilities
 
             var MailServer = new SmtpClient();
             MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-            MailServer.EnableSsl = true;
-            MailServer.Host = "smtp.gmail.com";
-            MailServer.Port = 587;
+            MailServer.EnableSsl = SmtpSsl;
+            MailServer.Host = SmtpHost;
+            MailServer.Port = SmtpPort;
             string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
             string clave = ConfigurationManager.AppSettings["Clave"].ToString();
             NetworkCredential credential = new NetworkCredential(emiter, clave);
             MailServer.UseDefaultCredentials = false;
             MailServer.Credentials = credential;
-            MailServer.EnableSsl = true;
+            MailServer.EnableSsl = SmtpSsl;
             MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
             mail2.From = new MailAddress(emiter);
 
@@ -135,15 +144,15 @@ namespace Utilities
             {
                 var MailServer = new SmtpClient();
                 MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-                MailServer.EnableSsl = true;
-                MailServer.Host = "smtp.gmail.com";
-                MailServer.Port = 587;
+                MailServer.EnableSsl = SmtpSsl;
+                MailServer.Host = SmtpHost;
+                MailServer.Port = SmtpPort;
                 string emiter = ConfigurationManager.AppSettings["MailAddress"].ToString();
                 string clave = ConfigurationManager.AppSettings["Clave"].ToString();
                 NetworkCredential credential = new NetworkCredential(emiter, clave);
                 MailServer.UseDefaultCredentials = false;
                 MailServer.Credentials = credential;
-                MailServer.EnableSsl = true;
+                MailServer.EnableSsl = SmtpSsl;
                 MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
 
 

@@ -34,9 +34,9 @@ namespace Utilities
                 
                 System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
                 smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = 587;
-                smpt.Host = "smtp.gmail.com";
-                smpt.EnableSsl = true;
+                smpt.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
+                smpt.Host = ConfigurationManager.AppSettings["SmtpHost"];
+                smpt.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
 
                 try
                 {
@@ -78,9 +78,9 @@ namespace Utilities
 
                 System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
                 smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = 587;
-                smpt.Host = "smtp.gmail.com";
-                smpt.EnableSsl = true;
+                smpt.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
+                smpt.Host = ConfigurationManager.AppSettings["SmtpHost"];
+                smpt.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
 
                 try
                 {
