@@ -59,7 +59,7 @@ namespace Vos_Podes
 
                                     RestClient client2 = new RestClient(UrlApi);
                                     var res = JsonConvert.SerializeObject(newpassword);
-                                    RestRequest request2 = new RestRequest("Professional", RestSharp.Method.PUT);
+                                    RestRequest request2 = new RestRequest("Professional/ChangePassword", RestSharp.Method.PUT);
                                     request2.AddHeader("Authorization", "Bearer " + login.Token);
                                     request2.AddParameter("application/json; charset=utf-8", res, ParameterType.RequestBody);
                                     request2.RequestFormat = DataFormat.Json;

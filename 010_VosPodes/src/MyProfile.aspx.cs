@@ -146,9 +146,6 @@ namespace Vos_Podes
 						txtClientLocalidad.Text = Usuario.Locality.Name;
 						txtClientTel.Text = Usuario.Telephone;
 
-						// Nothing is stored in Session["clientViewModel"] on this path, yet
-						// GuardarCliente_Click reads it from there and relies on its own catch
-						// when it is absent.
 						CargarEditarUsuario(Usuario);
 
 					}
@@ -198,6 +195,7 @@ namespace Vos_Podes
 				this.txtEditClientAddress.Value = "";
 				this.txtEditClientLocalidad.Value = "";
 				this.txtEditClientFecha.Value = "";
+				Session.Add("clientViewModel", usu);
 				//TRAIGO LOS DATOS 
 				txtEditClientEncabezado.InnerText = usu.Email + " - " + usu.DNI.ToString();
 				this.txtEditClientName.Value = usu.Name;
@@ -291,6 +289,36 @@ namespace Vos_Podes
 				LoginViewModel _model;
 				_model = (LoginViewModel)Session["LoginViewModel"];
 				var professional = (ProfessionalViewModel)Session["professionalViewModel"];
+				//Modifico y Guardo el ProfessionalViewModel en la BD
+				professional.Name = txtNombreProfesional.Value;
+				professional.DNI = Convert.ToInt32(txtDniProfesional.Value);
+				professional.DayOfBorn = Convert.ToDateTime(txtFechaNacimientoProfesional.Text);
+				professional.Telephone = txtTelefonoProfesionalEd.Value;
+				professional.Address = txtDireccionProfesional.Value;
+				professional.License = txtNroMatriculaPRo.Value;
+				professional.WorkHour = txtHorarioPRoEdit.Value;
+				professional.SecureLife = SeguroVidaProfEditSI.Checked;
+				professional.NroWhastapp = txtNroWhatsaProEdi.Value;
+				professional.Instagram = txtInstaProEdit.Value;
+				professional.Facebook = txtFaceProEdit.Value;
+				professional.References = txtRefLaboral.Value;
+				professional.Presentation = txtObserva.Value;
+				professional.Service = txtServicios.Value;
+
+				var json = JsonConvert.SerializeObject(professional);
+				var RclientRest = new RestClient(UrlApi);
+				var Rrequest = new RestRequest("Professional", Method.PUT);
+				Rrequest.AddHeader("Authorization", "Bearer " + _model.Token);
+				Rrequest.AddParameter("application/json; charset=utf-8", json, ParameterType.RequestBody);
+				Rrequest.RequestFormat = DataFormat.Json;
+
+				IRestResponse Rresponse = RclientRest.Execute(Rrequest);
+				bool ProfessionalViewModelRest = GetContent<bool>(Rresponse);
+
+				if (Rresponse.IsSuccessful && ProfessionalViewModelRest == true)
+				{
+					this.MostrarMensaje("OK");
+				}
 			}
 			catch (Exception ex)
 			{

@@ -21,7 +21,7 @@ namespace Vos_Podes
         string UrlApi = System.Web.Configuration.WebConfigurationManager.AppSettings["UrlApi"].ToString();
         bool RegClient = false;
         bool RegProfessional = false;
-        static string UrlApiStatic;
+        static string UrlApiStatic = System.Web.Configuration.WebConfigurationManager.AppSettings["UrlApi"];
 
         static byte[] imgPerfilProfesiona;
         static byte[] imgDocProfesiona;
@@ -107,6 +107,23 @@ namespace Vos_Podes
         }
         #endregion
 
+        /// <summary>
+        /// Mono reads the headers of a multipart post one byte per char, so a field name such as txtContraseñaClient
+        /// arrives mis-decoded and its control reads nothing; the names are decoded back from UTF-8 here.
+        /// </summary>
+        protected override System.Collections.Specialized.NameValueCollection DeterminePostBackMode()
+        {
+            var posted = base.DeterminePostBackMode();
+            if (posted == null || !Request.ContentType.StartsWith("multipart/form-data")) return posted;
+            var names = new System.Collections.Specialized.NameValueCollection();
+            foreach (string key in posted)
+            {
+                string name = key == null ? null : Encoding.UTF8.GetString(Encoding.GetEncoding(28591).GetBytes(key));
+                names.Add(name == null || name.Contains("\uFFFD") ? key : name, posted[key]);
+            }
+            return names;
+        }
+
         #region "Métodos de Acceso a Datos"
         /// <summary>
         /// Get Content To WebApi
@@ -127,7 +144,7 @@ namespace Vos_Podes
         /// </summary>
         private void SelectLocalityClient()
         {
-            if (ddlLocalidadesClient.DataSource != null)
+            if (ddlLocalidadesClient.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlLocalidadesClient.SelectedValue);
                 string idLocality = JsonConvert.SerializeObject(idSelectedValue);
@@ -622,6 +639,7 @@ namespace Vos_Podes
         protected void ddlProvinciaProfesional_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadLocalities();
+            SelectLocality();
         }
 
         /// <summary>
@@ -756,7 +774,7 @@ namespace Vos_Podes
         /// </summary>
         private void SelectSubRubric()
         {
-            if (ddlSubrubroProfesional.DataSource != null)
+            if (ddlSubrubroProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
                 string idSubRubric = JsonConvert.SerializeObject(idSelectedValue);
@@ -786,7 +804,7 @@ namespace Vos_Podes
         /// </summary>
         private void SelectCategoryIVa()
         {
-            if (ddlCondicionIVAProfesional.DataSource != null)
+            if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
                 string idCategoryIVAIde = JsonConvert.SerializeObject(idSelectedValue);
@@ -816,7 +834,7 @@ namespace Vos_Podes
         /// </summary>
         private void SelectLocality()
         {
-            if (ddlLocalidadProfesional.DataSource != null)
+            if (ddlLocalidadProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlLocalidadProfesional.SelectedValue);
                 string idLocality = JsonConvert.SerializeObject(idSelectedValue);
@@ -842,7 +860,7 @@ namespace Vos_Podes
 
         protected void ddlLocalidadesClient_SelectedIndexChanged(object sender, EventArgs e)
         {
-
+            SelectLocalityClient();
         }
 
         /// <summary>
@@ -1001,6 +1019,7 @@ namespace Vos_Podes
         protected void ddlProvinciaClient_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadLocalitiesClient();
+            SelectLocalityClient();
         }
 
         #region "Metodos de Carga Imagenes"

@@ -3,7 +3,6 @@
 // and the "AspNet.FriendlyUrls.SwitchView" route records the view a visitor chose (read back by IsMobileView).
 using System;
 using System.Web;
-using System.Web.Compilation;
 using System.Web.Hosting;
 using System.Web.Routing;
 using System.Web.UI;
@@ -26,7 +25,8 @@ namespace Microsoft.AspNet.FriendlyUrls
         {
             // Requests for existing .aspx files must reach FriendlyUrlRoute too, for the redirect to their extensionless address.
             routes.RouteExistingFiles = settings != null && settings.AutoRedirectMode != RedirectMode.Off;
-            routes.Add(SwitchViewRouteName, new Route("__FriendlyUrls_SwitchView/{view}", new SwitchViewHandler()));
+            routes.Add(SwitchViewRouteName, new Route("__FriendlyUrls_SwitchView/{view}",
+                new RouteValueDictionary { { "__FriendlyUrls_SwitchViews", true } }, new SwitchViewHandler()));
             routes.Add(new FriendlyUrlRoute(settings ?? new FriendlyUrlSettings()));
         }
     }
@@ -49,7 +49,8 @@ namespace Microsoft.AspNet.FriendlyUrls
                 if (settings.AutoRedirectMode == RedirectMode.Off || httpContext.Request.HttpMethod != "GET"
                     || !asked.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
                     return null;
-                var target = path.Substring(0, path.Length - 5);
+                // the raw (still escaped) address, so names such as OlvidoContraseña.aspx keep their encoding
+                var target = asked.Substring(0, asked.Length - 5);
                 if (target.EndsWith("/Default", StringComparison.OrdinalIgnoreCase))
                     target = target.Substring(0, target.Length - 7);
                 return new RouteData(this, new RedirectHandler(target, settings.AutoRedirectMode == RedirectMode.Permanent));
@@ -57,10 +58,38 @@ namespace Microsoft.AspNet.FriendlyUrls
             var page = path.TrimEnd('/') + ".aspx";
             if (path.Length < 3 || VirtualPathUtility.GetExtension(path) != "" || !HostingEnvironment.VirtualPathProvider.FileExists(page))
                 return null;
-            return new RouteData(this, new PageRouteHandler(page, true));
+            return new RouteData(this, new FriendlyPageRouteHandler(page));
         }
 
         public override VirtualPathData GetVirtualPath(RequestContext requestContext, RouteValueDictionary values) => null;
+    }
+
+    // In the mobile view a page on Name.Master gets Name_Mobile.Master (or Name.Mobile.Master) from the site root, when there is one.
+    class FriendlyPageRouteHandler : PageRouteHandler
+    {
+        public FriendlyPageRouteHandler(string virtualPath) : base(virtualPath, true)
+        {
+        }
+
+        public override IHttpHandler GetHttpHandler(RequestContext requestContext)
+        {
+            var handler = base.GetHttpHandler(requestContext);
+            var page = handler as Page;
+            if (page != null && Resolvers.WebFormsFriendlyUrlResolver.IsMobileView(requestContext.HttpContext))
+                page.PreInit += (sender, e) =>
+                {
+                    if (string.IsNullOrEmpty(page.MasterPageFile)) return;
+                    var name = VirtualPathUtility.GetFileName(page.MasterPageFile);
+                    name = name.Substring(0, name.Length - ".Master".Length);
+                    foreach (var mobile in new[] { "~/" + name + "_Mobile.Master", "~/" + name + ".Mobile.Master" })
+                        if (HostingEnvironment.VirtualPathProvider.FileExists(mobile))
+                        {
+                            page.MasterPageFile = mobile;
+                            return;
+                        }
+                };
+            return handler;
+        }
     }
 
     class RedirectHandler : IRouteHandler, IHttpHandler
@@ -80,7 +109,7 @@ namespace Microsoft.AspNet.FriendlyUrls
 
         public void ProcessRequest(HttpContext context)
         {
-            var url = VirtualPathUtility.ToAbsolute(target == "~" ? "~/" : target) + context.Request.Url.Query;
+            var url = (target == "" ? "/" : target) + context.Request.Url.Query;
             if (permanent) context.Response.RedirectPermanent(url, false);
             else context.Response.Redirect(url, false);
         }
