@@ -262,6 +262,7 @@ namespace Logic
             entity.SecureLife = newValues.SecureLife;
             entity.License = newValues.License;
             entity.Service = newValues.Service;
+            entity.NroWhatsapp = newValues.NroWhatsapp;
             entity.estadoPago = newValues.estadoPago;
         }
 

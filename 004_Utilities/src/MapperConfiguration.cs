@@ -44,8 +44,8 @@ namespace Utilities
             #endregion
 
             #region Professional
-            cfg.CreateMap<Professional, ProfessionalViewModel>();
-            cfg.CreateMap<ProfessionalViewModel, Professional>();
+            cfg.CreateMap<Professional, ProfessionalViewModel>().ForMember(d => d.NroWhastapp, o => o.MapFrom(s => s.NroWhatsapp));
+            cfg.CreateMap<ProfessionalViewModel, Professional>().ForMember(d => d.NroWhatsapp, o => o.MapFrom(s => s.NroWhastapp));
             #endregion
 
             #region Role
