@@ -14,9 +14,9 @@ namespace Utilities
         protected static ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         // SMTP server from appSettings SmtpHost, SmtpPort and SmtpSsl.
-        private static string SmtpHost => ConfigurationManager.AppSettings["SmtpHost"];
-        private static int SmtpPort => Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
-        private static bool SmtpSsl => Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
+        internal static string SmtpHost => ConfigurationManager.AppSettings["SmtpHost"];
+        internal static int SmtpPort => Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
+        internal static bool SmtpSsl => Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
 
         public static readonly String WelcomeClientEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
         public static readonly String WelcomeProfessionalEmailTemplate = @"\EmailTemplates\WelcomeClient.html";

@@ -34,9 +34,9 @@ namespace Utilities
                 
                 System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
                 smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
-                smpt.Host = ConfigurationManager.AppSettings["SmtpHost"];
-                smpt.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
+                smpt.Port = EmailSender.SmtpPort;
+                smpt.Host = EmailSender.SmtpHost;
+                smpt.EnableSsl = EmailSender.SmtpSsl;
 
                 try
                 {
@@ -78,9 +78,9 @@ namespace Utilities
 
                 System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
                 smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
-                smpt.Host = ConfigurationManager.AppSettings["SmtpHost"];
-                smpt.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
+                smpt.Port = EmailSender.SmtpPort;
+                smpt.Host = EmailSender.SmtpHost;
+                smpt.EnableSsl = EmailSender.SmtpSsl;
 
                 try
                 {

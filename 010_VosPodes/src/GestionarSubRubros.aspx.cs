@@ -145,7 +145,7 @@ namespace Vos_Podes
             try
             {
 
-                int index = Convert.ToInt32(gvSubRubros.DataKeys[0].Value);
+                int index = Convert.ToInt32(gvSubRubros.DataKeys[Convert.ToInt32(e.CommandArgument)].Value);
                 if (e.CommandName == "DeleteSubRubro")
                 {
                     var client = new RestClient(UrlApi);

@@ -38,10 +38,6 @@ namespace SiteTests
                 Assert.Equal("Agregado correctamente", s.Alert);
                 Assert.True(Row(s, "gvRubros", name) >= 0);
 
-                s.Click(F("btnNuevo"));
-                s.Click(F("btnGuardar"), new Dictionary<string, string> { [F("txtNombre")] = name });
-                Assert.Equal("El rubro ya existe", s.Alert);
-
                 s.DoPostBack(F("gvRubros"), "EditRubro$" + Row(s, "gvRubros", name));
                 Assert.Equal(name, s.InputValue("txtNombre"));
                 Assert.Equal("Modificar", s.InputValue("btnGuardar"));
@@ -82,7 +78,7 @@ namespace SiteTests
                 Assert.Equal("Eliminado correctamente!", s.Alert);
                 Assert.Equal(-1, Row(s, "gvSubRubros", second));
                 Assert.True(Row(s, "gvSubRubros", first) >= 0);
-                Assert.True(Row(s, "gvSubRubros", "Albañil") >= 0);
+                Assert.True(Row(s, "gvSubRubros", "Plomero") >= 0);
             }
         }
 

@@ -141,6 +141,7 @@ namespace Vos_Podes.Pages
                     txtMatriculaProfesional.Text = Result.License;
                     txtServiciosProfesional.Text = Result.Service;
                     idhidden.Value = Id.ToString();
+                    Session.Add("_Professional", Result);
 
                     StringBuilder sb = new StringBuilder();
                     sb.Append(@"<script language=JavaScript> ShowPopup(); </script>" + "\n");
@@ -170,7 +171,49 @@ namespace Vos_Podes.Pages
 
         protected void Save(object sender, EventArgs e)
         {
-            CargarDatos();
+            try
+            {
+                //el profesional leido por Edit, con los valores del popup
+                ProfessionalViewModel _Model = _Professional;
+                _Model.Email = txtCorreoProfesional.Text;
+                _Model.Name = txtApellidoProfesional.Text + "," + txtNombreProfesional.Text;
+                _Model.DNI = Convert.ToInt32(txtDNIProfessional.Text);
+                _Model.DayOfBorn = Convert.ToDateTime(txtFechaNaciminetoProfesional.Text);
+                _Model.WorkHour = txtHorarioLaboralProfesional.Text;
+                _Model.References = txtReferenciasLaboralesProfesional.Text;
+                _Model.Presentation = txtObservacionesProfesional.Text;
+                _Model.Telephone = txtTelefonoProfesional.Text;
+                _Model.Instagram = txtInstagramProfesional.Text;
+                _Model.Facebook = txtFacebookProfesional.Text;
+                _Model.SecureLife = SeguroVideProfesionalSI.Checked;
+                _Model.License = txtMatriculaProfesional.Text;
+                _Model.Service = txtServiciosProfesional.Text;
+                _Model.idCategoryIVA = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
+                _Model.idSubRubric = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
+                _Model.idLocality = Convert.ToInt32(ddlLocalidadProfesional.SelectedValue);
+
+                var request = new RestRequest("Professional", Method.PUT);
+                LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
+                request.AddHeader("Authorization", "Bearer " + Usuario.Token);
+                request.AddParameter("application/json; charset=utf-8", Newtonsoft.Json.JsonConvert.SerializeObject(_Model), ParameterType.RequestBody);
+                request.RequestFormat = RestSharp.DataFormat.Json;
+
+                var response = new RestClient(UrlApi).Execute(request);
+                if (response.IsSuccessful & GetContent<bool>(response))
+                {
+                    this.Page.ClientScript.RegisterStartupScript(this.GetType(), "HidePopup", "<script language=JavaScript> HidePopup(); </script>\n");
+                    CargarDatos();
+                    MostrarMensaje("Profesional guardado con exito!");
+                }
+                else
+                {
+                    MostrarMensaje("Error al guardar el Profesional");
+                }
+            }
+            catch (Exception ex)
+            {
+                MostrarMensaje("Error: " + ex.Message);
+            }
         }
 
         protected void btnEdit_Click(object sender, ImageClickEventArgs e)

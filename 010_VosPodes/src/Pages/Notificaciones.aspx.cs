@@ -39,12 +39,12 @@ namespace Vos_Podes.Pages
                 if (Usuario.rol.Id == 3)
                 {
                     request.AddParameter("FromidCliente", Usuario.Id);
-                    request.AddParameter("FromidProfessiona", null);
+                    request.AddParameter("FromidProfessional", null);
                 }
                 else if (Usuario.rol.Id == 2)
                 {
                     request.AddParameter("FromidCliente", null);
-                    request.AddParameter("FromidProfessiona", Usuario.Id);
+                    request.AddParameter("FromidProfessional", Usuario.Id);
                 }
 
                 var response = client.Execute(request);
