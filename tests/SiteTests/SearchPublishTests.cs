@@ -108,17 +108,20 @@ namespace SiteTests
             {
                 s.Get("Pages/Piblicacion.aspx");
                 Assert.Contains("ctl00_MainContent_imgnew", s.Html);
+                // published in the province's second locality, chosen in the form
+                var second = s.Options("ddlLocalidadModal")[1].Key;
+                s.DoPostBack(F("ddlLocalidadModal"), "", new Dictionary<string, string> { [F("ddlLocalidadModal")] = second });
                 s.Click(F("CrearPublicacion"), new Dictionary<string, string> { [F("txtTituloModal")] = title, [F("txtDetalleModal")] = "Detalle" });
                 Assert.Equal("Publicacion creada", s.Alert);
                 Assert.True(Row(s, "gvPublicaciones", title) >= 0);
 
-                // the filters start on the first subrubric and locality, where the form published
-                s.Click(F("btnBuscaar"));
-                Assert.True(Row(s, "gvPublicaciones", title) >= 0);
-
-                s.DoPostBack(F("Localidad"), "", new Dictionary<string, string> { [F("Localidad")] = s.Options("Localidad")[1].Key });
+                // the filters start on the first subrubric and locality
                 s.Click(F("btnBuscaar"));
                 Assert.Equal(-1, Row(s, "gvPublicaciones", title));
+
+                s.DoPostBack(F("Localidad"), "", new Dictionary<string, string> { [F("Localidad")] = second });
+                s.Click(F("btnBuscaar"));
+                Assert.True(Row(s, "gvPublicaciones", title) >= 0);
             }
         }
 

@@ -240,7 +240,7 @@ namespace SiteTests
 
         /// <summary>
         /// Makes an administrator (idRole 1): registers a client through the API, then sets its role in the API's SQLite file
-        /// with the sqlite3 CLI (no API endpoint changes a role). DB file: VOSPODES_DB, else the one *.db in 001_ApiWebControllers/App_Data.
+        /// with python3's sqlite3 module (no API endpoint changes a role). DB file: VOSPODES_DB, else the one *.db in 001_ApiWebControllers/App_Data.
         /// </summary>
         public static string NewAdmin(string password)
         {
@@ -248,13 +248,14 @@ namespace SiteTests
             RegisterClient(email, password, "Admin,Test");
             var db = Environment.GetEnvironmentVariable("VOSPODES_DB") ?? System.IO.Directory.GetFiles(
                 System.IO.Path.Combine(RepoRoot(), "001_ApiWebControllers", "App_Data"), "*.db").Single();
-            var psi = new System.Diagnostics.ProcessStartInfo("sqlite3", "\"" + db + "\" \"UPDATE Clients SET idRole = 1 WHERE Email = '" + email + "';\"")
+            const string update = "import sqlite3,sys; c=sqlite3.connect(sys.argv[1], timeout=10); c.execute('UPDATE Clients SET idRole = 1 WHERE Email = ?', (sys.argv[2],)); c.commit()";
+            var psi = new System.Diagnostics.ProcessStartInfo("python3", "-c \"" + update + "\" \"" + db + "\" " + email)
             { UseShellExecute = false, RedirectStandardError = true };
             using (var p = System.Diagnostics.Process.Start(psi))
             {
                 var err = p.StandardError.ReadToEnd();
                 p.WaitForExit();
-                if (p.ExitCode != 0) throw new InvalidOperationException("sqlite3: " + err);
+                if (p.ExitCode != 0) throw new InvalidOperationException("python3: " + err);
             }
             return email;
         }

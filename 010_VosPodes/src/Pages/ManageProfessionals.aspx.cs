@@ -164,7 +164,6 @@ namespace Vos_Podes.Pages
                 if (response.IsSuccessful & content)
                 {
                     MostrarMensaje("Eliminado");
-                    CargarDatos();
                 }
             }
         }

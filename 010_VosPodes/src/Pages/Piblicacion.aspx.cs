@@ -387,14 +387,9 @@ namespace Vos_Podes.Pages
                     model.Title = txtTituloModal.Value;
                     model.Descripcion = txtDetalleModal.Value;
 
-                    // The locality and subrubric come from the Session values set by the modal
-                    // Select methods, not from the dropdowns directly. If either was never stored,
-                    // .Id throws and the generic error is shown.
-                    SubRubricViewModel _SubRubric = (SubRubricViewModel)Session["_SubRubricProfessional"];
-                    LocalityViewModel _localidad = (LocalityViewModel)Session["_Locality"];
-
-                    model.idLocality = _localidad.Id;
-                    model.idSubRubric = _SubRubric.Id;
+                    // The locality and subrubric are the ones chosen in the modal's dropdowns.
+                    model.idLocality = Convert.ToInt32(ddlLocalidadModal.SelectedValue);
+                    model.idSubRubric = Convert.ToInt32(ddlSubRubricModal.SelectedValue);
 
                     var client = new RestClient(UrlApi);
                     // The professional id is looked up by the logged-in user's email before
