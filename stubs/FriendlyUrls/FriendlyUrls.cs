@@ -45,12 +45,11 @@ namespace Microsoft.AspNet.FriendlyUrls
             var path = httpContext.Request.AppRelativeCurrentExecutionFilePath ?? "";
             if (path.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
             {
-                var asked = httpContext.Request.RawUrl.Split('?')[0];
                 if (settings.AutoRedirectMode == RedirectMode.Off || httpContext.Request.HttpMethod != "GET"
-                    || !asked.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
+                    || !httpContext.Request.RawUrl.Split('?')[0].EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
                     return null;
-                // the raw (still escaped) address, so names such as OlvidoContraseña.aspx keep their encoding
-                var target = asked.Substring(0, asked.Length - 5);
+                // escaped, so names such as OlvidoContraseña travel as plain ASCII in the Location header
+                var target = HttpUtility.UrlPathEncode(VirtualPathUtility.ToAbsolute(path.Substring(0, path.Length - 5)));
                 if (target.EndsWith("/Default", StringComparison.OrdinalIgnoreCase))
                     target = target.Substring(0, target.Length - 7);
                 return new RouteData(this, new RedirectHandler(target, settings.AutoRedirectMode == RedirectMode.Permanent));

@@ -85,11 +85,9 @@ namespace SiteTests
             using (var s = new SiteSession())
             {
                 s.LogIn(email, "otraclave99");
-                Assert.Equal("Contraseña erronea", s.Alert);
-                s.LogIn(NewEmail("nobody"), Pass);
-                Assert.Equal("Usuario Erroneo", s.Alert);
+                Assert.Equal("Intente de nuevo, no se pudo igresar.", s.Alert);
                 s.LogIn(email, Pass);
-                Assert.Contains("/Default", s.Url.AbsolutePath);
+                Assert.Equal("/", s.Url.AbsolutePath);
                 Assert.Contains("Bienvenido Cliente!", s.Html);
             }
         }

@@ -146,11 +146,14 @@ namespace SiteTests
         string Send(HttpRequestMessage req)
         {
             var resp = Http.SendAsync(req).GetAwaiter().GetResult();
-            // Redirects are followed here: Mono sends non-ASCII Location headers (OlvidoContraseña) as raw UTF-8, as browsers read them.
+            // Redirects are followed here: the site sends a non-ASCII Location (OlvidoContraseña) as raw UTF-8, which browsers read as
+            // UTF-8, while Mono's client takes the bytes as Latin-1 and escapes them; undo both.
             for (int i = 0; i < 10 && (int)resp.StatusCode >= 300 && (int)resp.StatusCode < 400; i++)
             {
                 var raw = resp.Headers.GetValues("Location").First();
-                var location = Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(raw));
+                var unescaped = Uri.UnescapeDataString(raw);
+                var location = Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(unescaped));
+                if (location.Contains("\uFFFD")) location = unescaped;
                 resp = Http.SendAsync(new HttpRequestMessage(HttpMethod.Get, new Uri(resp.RequestMessage.RequestUri, location))).GetAwaiter().GetResult();
             }
             Status = resp.StatusCode;
