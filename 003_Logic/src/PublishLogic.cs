@@ -31,21 +31,7 @@ namespace Logic
 
         public override IEnumerable<PublishViewModel> Get()
         {
-            IEnumerable<Publish> entities;
-
-            try
-            {
-                using (this.unitOfWork)
-                {
-                    entities = unitOfWork.Repository.Get(null, null, Includes);
-                }
-            }
-            catch (Exception e)
-            {
-                Log.Error("GetPublishApi", e);
-                throw;
-            }
-            return Utilities.Mapper.Map<Publish, PublishViewModel>(entities);
+            return GetFilter(0, 0, 0);
         }
 
         public override PublishViewModel GetById(int id)
