@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Entities;
@@ -30,27 +29,6 @@ namespace Logic
 
         }
         /// <summary>
-        /// Returns the stored record, so the caller gets the new Id to put in idRegisterPhoto.
-        /// </summary>
-        public override RegisterClientImageViewModel Add(RegisterClientImageViewModel viewModel)
-        {
-            try
-            {
-                using (unitOfWork)
-                {
-                    var result = Mapper.Map<RegisterClientImageViewModel, RegisterClientImage>(viewModel);
-                    result = unitOfWork.Repository.Add(result);
-                    unitOfWork.Save();
-                    return Mapper.Map<RegisterClientImage, RegisterClientImageViewModel>(result);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.Error(ex);
-                throw;
-            }
-        }
-        /// <summary>
         /// Photos stay with the client that points at them, so nothing is removed: the answer is
         /// always false, as in RegisterImageLogic.
         /// </summary>
@@ -68,23 +46,6 @@ namespace Logic
                 Log.Error(ex);
                 return false;
             }
-        }
-        public override RegisterClientImageViewModel GetById(int id)
-        {
-            RegisterClientImage result;
-            try
-            {
-                using (unitOfWork)
-                {
-                    result = unitOfWork.Repository.GetById(id);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.Error("GetRegisterClientImage", ex);
-                throw;
-            }
-            return Mapper.Map<RegisterClientImage, RegisterClientImageViewModel>(result);
         }
         /// <summary>
         /// Only an existing Id can be updated; an unknown Id raises a BusinessException.
@@ -110,23 +71,6 @@ namespace Logic
                 }
             }
             return result;
-        }
-        public override IEnumerable<RegisterClientImageViewModel> Get()
-        {
-            IEnumerable<RegisterClientImage> result;
-            try
-            {
-                using (unitOfWork)
-                {
-                    result = unitOfWork.Repository.Get();
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.Error("GetRegisterClientImage", ex);
-                throw;
-            }
-            return Mapper.Map<RegisterClientImage, RegisterClientImageViewModel>(result);
         }
         /// <summary>
         /// Only the two photo fields are copied.
