@@ -11,7 +11,7 @@ bash scripts/stop.sh api
 setsid nohup python3 stubs/SmtpServer/smtp_server.py 2525 "$root/App_Data/mail" >"$run/logs/smtp.log" 2>&1 & echo $! >"$run/smtp.pid"
 setsid nohup fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:9001 </dev/null >"$run/logs/fastcgi.log" 2>&1 & echo $! >"$run/fastcgi.pid"
 sed "s#RUN#$run#g; s#ROOT#$root#g" scripts/nginx.conf | sed 's#LISTEN#127.0.0.1:9000#; s#FCGI#127.0.0.1:9001#' >"$run/nginx.conf"
-nginx -c "$run/nginx.conf" -p "$run"
+nginx -c "$run/nginx.conf" -p "$run" -g "user $(id -un);"
 for i in $(seq 1 120); do
   if curl -fs http://127.0.0.1:9000/api/Login >/dev/null 2>&1; then echo "API up: http://127.0.0.1:9000/api/"; exit 0; fi
   sleep 1

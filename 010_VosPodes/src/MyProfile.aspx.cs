@@ -225,8 +225,8 @@ namespace Vos_Podes
 				this.txtTelefonoProfesionalEd.Value = "";
 				this.txtDireccionProfesional.Value = "";
 				this.txtNroMatriculaPRo.Value = "";
-				// A SelectedIndex of -1 clears the selection, and the dropdowns are never filled
-				// with the user's own values afterwards.
+				// A SelectedIndex of -1 clears the selection; only the IVA list is filled below
+				// with the user's own value.
 				this.ddlCondicionIVAProEdit.SelectedIndex = -1;
 				this.ddlSubrubroProEdit.SelectedIndex = -1;
 				this.ddlRubroProEdit.SelectedIndex = -1;
@@ -273,6 +273,9 @@ namespace Vos_Podes
 				txtRefLaboral.Value = professional.References;
 				txtObserva.Value = professional.Presentation;
 				txtServicios.Value = professional.Service;
+				LoadCategoryIVAEdit();
+				ddlCondicionIVAProEdit.SelectedValue = professional.idCategoryIVA.ToString();
+				SelectCategoryIVa();
 
 			}
 			catch
@@ -304,6 +307,7 @@ namespace Vos_Podes
 				professional.References = txtRefLaboral.Value;
 				professional.Presentation = txtObserva.Value;
 				professional.Service = txtServicios.Value;
+				professional.idCategoryIVA = ((CategoryIVAViewModel)Session["category"]).Id;
 
 				var json = JsonConvert.SerializeObject(professional);
 				var RclientRest = new RestClient(UrlApi);
@@ -444,9 +448,8 @@ namespace Vos_Podes
 		}
 		private void SelectCategoryIVa()
 		{
-			// DataSource is not kept across postbacks, so on a SelectedIndexChanged postback this
-			// is null and the lookup is skipped unless the list was bound in this same request.
-			if (ddlCondicionIVAProEdit.DataSource != null)
+			// The items, unlike DataSource, are kept across postbacks in view state.
+			if (ddlCondicionIVAProEdit.Items.Count > 0)
 			{
 				Int32 idSelected = Convert.ToInt32(ddlCondicionIVAProEdit.SelectedValue);
 				var jsonProfe = JsonConvert.SerializeObject(idSelected);

@@ -329,11 +329,10 @@ namespace Vos_Podes
                     var response = clientP.Execute(request);
 
 
-                    // The parsed bool is never used; only the HTTP status decides the message, but
-                    // a body that is not a bool throws into the catch even on success.
+                    // A body that is not a bool throws into the catch even on success.
                     bool responseEdit = GetContent<bool>(response);
 
-                    if (response.IsSuccessful)
+                    if (response.IsSuccessful && responseEdit)
                     {
                         MostrarMensaje("Solicitud enviada correctamente");
                     }else

@@ -28,6 +28,17 @@ namespace SiteTests
         static JObject Professional(string email) =>
             (JObject)CallApi(HttpMethod.Get, "Professional?Email=" + Uri.EscapeDataString(email), token: (string)ApiLogin(email, Pass)["Token"]);
 
+        static void Publish(string email, string title, int locality, int sub) =>
+            CallApi(HttpMethod.Post, "Publishes", new { Title = title, Descripcion = "d", idProfessional = (int)Professional(email)["Id"], idLocality = locality, idSubRubric = sub },
+                (string)ApiLogin(email, Pass)["Token"]);
+
+        /// <summary>Id of the second province and rubric, and of their first locality and subrubric.</summary>
+        static int[] SecondPlace()
+        {
+            int province = (int)CallApi(HttpMethod.Get, "Province")[1]["Id"], rubric = (int)CallApi(HttpMethod.Get, "Rubric")[1]["Id"];
+            return new[] { province, rubric, FirstId("Locality?id=" + province + "&Province=Province"), FirstId("SubRubric?id=" + rubric + "&Rubric=Rubrics") };
+        }
+
         static SiteSession LoggedIn(string email)
         {
             var s = new SiteSession();
@@ -56,6 +67,9 @@ namespace SiteTests
 
                 s.DoPostBack(F("gvProfessinals"), "Edit$" + Row(s, "gvProfessinals", tag));
                 Assert.Equal("Solicitud enviada correctamente", s.Alert);
+                // the API refuses the same request twice
+                s.DoPostBack(F("gvProfessinals"), "Edit$" + Row(s, "gvProfessinals", tag));
+                Assert.Equal("No se pudo procesar la solicitud", s.Alert);
             }
             var p = Professional(pro);
             Assert.Equal(1, (int)CallApi(HttpMethod.Get, "Contact?IdProfessional=" + p["Id"], token: (string)ApiLogin(pro, Pass)["Token"]));
@@ -122,6 +136,14 @@ namespace SiteTests
                 s.DoPostBack(F("Localidad"), "", new Dictionary<string, string> { [F("Localidad")] = second });
                 s.Click(F("btnBuscaar"));
                 Assert.True(Row(s, "gvPublicaciones", title) >= 0);
+
+                // after a province and rubric change the filter is the locality and subrubric shown first
+                var place = SecondPlace(); var there = "Alli " + Tag();
+                Publish(pro, there, place[2], place[3]);
+                s.DoPostBack(F("ddlProvincia"), "", new Dictionary<string, string> { [F("ddlProvincia")] = place[0].ToString() });
+                s.DoPostBack(F("ddlRubroProfesional"), "", new Dictionary<string, string> { [F("ddlRubroProfesional")] = place[1].ToString() });
+                s.Click(F("btnBuscaar"));
+                Assert.True(Row(s, "gvPublicaciones", there) >= 0);
             }
         }
 
@@ -133,9 +155,10 @@ namespace SiteTests
             RegisterProfessional(other, Pass);
             // both in the first locality and subrubric, where the page's filters start
             int locality = FirstId("Locality?id=" + FirstId("Province") + "&Province=Province"), sub = FirstId("SubRubric?id=" + FirstId("Rubric") + "&Rubric=Rubrics");
-            foreach (var pair in new[] { Tuple.Create(pro, mine), Tuple.Create(other, theirs) })
-                CallApi(HttpMethod.Post, "Publishes", new { Title = pair.Item2, Descripcion = "d", idProfessional = (int)Professional(pair.Item1)["Id"], idLocality = locality, idSubRubric = sub },
-                    (string)ApiLogin(pair.Item1, Pass)["Token"]);
+            Publish(pro, mine, locality, sub);
+            Publish(other, theirs, locality, sub);
+            var place = SecondPlace(); var there = "Alli " + Tag();
+            Publish(pro, there, place[2], place[3]);
             using (var s = LoggedIn(pro))
             {
                 s.Get("Pages/MisPublicaciones.aspx");
@@ -148,6 +171,11 @@ namespace SiteTests
                 s.DoPostBack(F("ddlLocalidad"), "", new Dictionary<string, string> { [F("ddlLocalidad")] = s.Options("ddlLocalidad")[1].Key });
                 s.Click(F("btnBuscaar"));
                 Assert.Equal(-1, Row(s, "gvMisPublicaciones", mine));
+
+                s.DoPostBack(F("ddlProvincia"), "", new Dictionary<string, string> { [F("ddlProvincia")] = place[0].ToString() });
+                s.DoPostBack(F("ddlCategoria"), "", new Dictionary<string, string> { [F("ddlCategoria")] = place[1].ToString() });
+                s.Click(F("btnBuscaar"));
+                Assert.True(Row(s, "gvMisPublicaciones", there) >= 0);
             }
         }
     }

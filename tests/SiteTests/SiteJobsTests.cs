@@ -181,17 +181,25 @@ namespace SiteTests
             Assert.Equal(new DateTime(1990, 1, 2), (DateTime)c["DayOfBorn"]);
 
             var prof = NewEmail("ppro"); RegisterProfessional(prof, Pass);
+            string iva;
             using (var s = new SiteSession())
             {
                 s.LogIn(prof, Pass);
                 s.Get("MyProfile.aspx");
                 Assert.Equal(prof, s.InputValue("txtCorreoProfesional"));
+                // the IVA list shows the professional's own category; another one is chosen
+                var ivas = s.Options("ddlCondicionIVAProEdit");
+                Assert.Equal(CallApi(HttpMethod.Get, "CategoryIVA").Count(), ivas.Count);
+                Assert.Equal(FirstId("CategoryIVA").ToString(), s.FormValues()[F("ddlCondicionIVAProEdit")]);
+                iva = ivas.Last().Key;
+                s.DoPostBack(F("ddlCondicionIVAProEdit"), "", Fields("ddlCondicionIVAProEdit", iva));
                 s.Click(F("btnGuardarProfesional"), Fields("txtHorarioPRoEdit", "Lunes a viernes", "txtServicios", "Instalaciones"));
                 Assert.Equal("OK", s.Alert);
             }
             var p = ApiGetByEmail("Professional", prof, Pass);
             Assert.Equal("Lunes a viernes", (string)p["WorkHour"]);
             Assert.Equal("Instalaciones", (string)p["Service"]);
+            Assert.Equal(iva, (string)p["idCategoryIVA"]);
             Assert.Equal(new DateTime(1985, 3, 4), (DateTime)p["DayOfBorn"]);
         }
 

@@ -360,18 +360,18 @@ namespace Vos_Podes.Pages
         protected void ddlCategoria_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadSubRubrics();
+            SelectSubRubric();
         }
 
         protected void ddlSubCategoria_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Changing the category rebinds the subcategory list but does not call this, so the
-            // cached filter keeps the old subcategory until the user picks again.
             SelectSubRubric();
         }
 
         protected void ddlProvincia_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadLocalities();
+            SelectLocality();
         }
 
         protected void ddlLocalidad_SelectedIndexChanged(object sender, EventArgs e)

@@ -614,12 +614,12 @@ namespace Vos_Podes.Pages
         #endregion
 
         /// <summary>
-        /// Changing the rubric reloads its subrubrics but does not update the stored subrubric
-        /// filter. That filter changes only when a subrubric is picked.
+        /// Changing the rubric reloads its subrubrics and filters by the one shown first.
         /// </summary>
         protected void ddlRubroProfesional_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadSubRubricsFiltro();
+            SelectSubRubricFiltro();
         }
 
         protected void ddlSubrubroProfesional_SelectedIndexChanged(object sender, EventArgs e)
@@ -632,12 +632,12 @@ namespace Vos_Podes.Pages
         }
 
         /// <summary>
-        /// Changing the province reloads its localities but keeps the stored locality filter until
-        /// a locality is picked.
+        /// Changing the province reloads its localities and filters by the one shown first.
         /// </summary>
         protected void ddlProvincia_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadLocalitiesFiltro();
+            SelectLocalityFiltro();
         }
 
         protected void ddlProvinciaModal_SelectedIndexChanged(object sender, EventArgs e)
