@@ -146,18 +146,5 @@ namespace Logic
             entity.idLocality = newValues.idLocality;
             entity.idSubRubric = newValues.idSubRubric;
         }
-
-        public override bool Delete(int id)
-        {
-            try
-            {
-                return base.Delete(id);
-            }
-            catch (Exception e)
-            {
-                Log.Error(e);
-                throw;
-            }
-        }
     }
 }
