@@ -3,7 +3,9 @@ using Logic;
 using Logic.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
+using System.Security.Claims;
 using System.Web.Http;
 using ViewModels.ViewModels;
 using System.Reflection;
@@ -23,6 +25,7 @@ namespace Api_Web.Controllers
         {
             ClientLogic = logic;
         }
+        [Authorize(Roles = "Administrador")]
         public IEnumerable<ClientViewModel> Get()
         {
             try
@@ -34,7 +37,7 @@ namespace Api_Web.Controllers
             catch (Exception e)
             {
                 Log.Error(e);
-                return null;
+                throw;
             }
 
         }
@@ -42,6 +45,7 @@ namespace Api_Web.Controllers
         // GET: api/ClientViewModels/5
         public ClientViewModel Get(string Email)
         {
+            Permitir(null, Email);
             try
             {
                 Log.Debug("GetById clie");
@@ -56,6 +60,7 @@ namespace Api_Web.Controllers
 
         public ClientViewModel Get(int id)
         {
+            Permitir(id, null);
             try
             {
                 return ClientLogic.GetById(id);
@@ -87,6 +92,7 @@ namespace Api_Web.Controllers
         // PUT: api/ClientViewModels/5
         public bool Put([FromBody]ClientViewModel client)
         {
+            Permitir(client?.Id, null);
             try
             {
                 ClientLogic.Update(client);
@@ -103,6 +109,7 @@ namespace Api_Web.Controllers
         // DELETE: api/ClientViewModels/5
         public void Delete(int id)
         {
+            Permitir(id, null);
             try
             {
                 ClientLogic.Delete(id);
@@ -113,6 +120,22 @@ namespace Api_Web.Controllers
                 throw e;
             }
 
+        }
+
+        /// <summary>
+        /// An administrator reaches every client; a client only its own record (the id or email its
+        /// token names). Anyone else is answered 401, as [Authorize] answers.
+        /// </summary>
+        private void Permitir(int? id, string email)
+        {
+            var user = User as ClaimsPrincipal;
+            var own = user?.FindFirst(ClaimTypes.NameIdentifier)?.Value;
+            if (!User.IsInRole("Administrador") && !(User.IsInRole("Client")
+                && ((id.HasValue && id.ToString() == own) || (email != null && email == User.Identity.Name))))
+            {
+                Log.Info("Acceso denegado a cliente: " + User.Identity.Name);
+                throw new HttpResponseException(HttpStatusCode.Unauthorized);
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Api_Web.Controllers
             catch (Exception e)
             {
                 Log.Error(e);
-                return null;
+                throw;
             }
 
         }

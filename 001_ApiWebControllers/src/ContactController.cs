@@ -104,8 +104,8 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al agregar el contacto: FromCliente:" + value.FromIdClient + 
-                    " - FromProfesional: "+ value.FromIdProfessional + " - ToProfesional: " + value.ToIdProfessional
+                Log.Error("Error al agregar el contacto: FromCliente:" + value?.FromIdClient + 
+                    " - FromProfesional: "+ value?.FromIdProfessional + " - ToProfesional: " + value?.ToIdProfessional
                     , ex);
                 return false;
             }
@@ -121,7 +121,8 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al actualizar el contacto: " + value.Id,ex);
+                Log.Error("Error al actualizar el contacto: " + value?.Id,ex);
+                throw;
             }
         }
 

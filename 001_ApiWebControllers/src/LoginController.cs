@@ -63,7 +63,7 @@ namespace Api_Web.Controllers
             var login = ValidarUsuarios(log);
             if (login == true)
             {
-                string JWT = TokenGenerator.GenerateTokenJwt(log.Username);
+                string JWT = TokenGenerator.GenerateTokenJwt(log.Username, LogVM.rol.Name, LogVM.Id);
                 LogVM.Token = JWT;
                 LogVM.Login = true;
                 return LogVM;
@@ -80,15 +80,15 @@ namespace Api_Web.Controllers
             {
                 if (name == "SendSubRubricToAdmin")
                 {
-                    mail.EnviarMail(from, "Solicitud de nuevo Sub Rubro", message);
+                    var sent = mail.EnviarMail(from, "Solicitud de nuevo Sub Rubro", message);
                     Log.Info("Solicitud de nuevo subrubro: " + from);
-                    return true;
+                    return sent;
                 }
                 else if (name == "SendLocalityToAdmin")
                 {
-                    mail.EnviarMail(from, "Solicitud de nueva Localidad", message);
+                    var sent = mail.EnviarMail(from, "Solicitud de nueva Localidad", message);
                     Log.Info("Solicitud de nueva Localidad: " + from);
-                    return true;
+                    return sent;
                 }
                 else
                     return false;
@@ -163,9 +163,10 @@ namespace Api_Web.Controllers
                 return "";
             }
         }
-        // POST: api/LoginController
-        public void Post(string UserName, string Password)
+        // POST: api/LoginController, the credentials in the body
+        public LoginViewModel Post([FromBody]LoginRequest login)
         {
+            return Get(login.Username, login.Password);
         }
 
         // PUT: api/LoginController/5

@@ -36,7 +36,7 @@ namespace Api_Web.Controllers
             catch (Exception ex)
             {
                 Log.Error("Error al get profes", ex);
-                return null;
+                throw;
             }
         }
         // GET: api/Payments/5
@@ -70,7 +70,7 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al  registro el pago: " + value.Id,ex);
+                Log.Error("Error al  registro el pago: " + value?.Id,ex);
                 return false;
             }
         }

@@ -51,7 +51,7 @@ namespace Api_Web.Controllers
             catch (Exception ex)
             {
                 Log.Error("Error al get profess", ex);
-                return null;
+                throw;
             }
         }
 
@@ -97,7 +97,7 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al adgregar el profesional: " + value.Email, ex);
+                Log.Error("Error al adgregar el profesional: " + value?.Email, ex);
                 return false;
             }
         }
@@ -118,7 +118,7 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al actualizar el profesional: " + value.Email, ex);
+                Log.Error("Error al actualizar el profesional: " + value?.Email, ex);
                 return false;
             }
 
@@ -135,7 +135,7 @@ namespace Api_Web.Controllers
             }
             catch (Exception ex)
             {
-                Log.Error("Error al actualizar el profesional: " + value.Email, ex);
+                Log.Error("Error al actualizar el profesional: " + value?.Email, ex);
                 return false;
             }
         }

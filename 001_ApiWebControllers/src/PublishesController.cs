@@ -10,6 +10,7 @@ using ViewModels.ViewModels;
 
 namespace Api_Web.Controllers
 {
+    [Authorize]
     public class PublishesController : ApiController
     {
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -47,7 +48,7 @@ namespace Api_Web.Controllers
             catch (Exception e)
             {
                 Log.Error(e);
-                return null;
+                throw;
             }
         }
 

@@ -9,7 +9,7 @@ using ViewModels.ViewModels;
 
 namespace Api_Web.Controllers
 {
-    [AllowAnonymous]
+    [Authorize(Roles = "Administrador")]
     public class RubricController : ApiController
     {
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -26,6 +26,7 @@ namespace Api_Web.Controllers
             RubricLogic = logic;
         }
 
+        [AllowAnonymous]
         public IEnumerable<RubricViewModel> Get()
         {
             var response = RubricLogic.Get();
@@ -33,6 +34,7 @@ namespace Api_Web.Controllers
         }
 
         // search by id
+        [AllowAnonymous]
         public RubricViewModel Get(int id)
         {
             return RubricLogic.GetById(id);
@@ -48,6 +50,7 @@ namespace Api_Web.Controllers
             catch(Exception ex)
             {
                 Log.Error(ex);
+                throw;
             }
         }
 

@@ -11,7 +11,7 @@ using ViewModels.ViewModels;
 
 namespace Api_Web.Controllers
 {
-    [AllowAnonymous]
+    [Authorize(Roles = "Administrador")]
     public class SubRubricController : ApiController
     {
         private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -28,6 +28,7 @@ namespace Api_Web.Controllers
             SubRubricLogic = logic;
         }
 
+        [AllowAnonymous]
         public IEnumerable<SubRubricViewModel> Get()
         {
             var response = SubRubricLogic.Get();
@@ -35,12 +36,14 @@ namespace Api_Web.Controllers
         }
 
         // search by id
+        [AllowAnonymous]
         public SubRubricViewModel Get(int id)
         {
             var response = SubRubricLogic.GetById(id);
             return response;
         }
         // Get subrubric for rubricId
+        [AllowAnonymous]
         public IEnumerable<SubRubricViewModel> Get(string Rubric, int id)
         {
             if (Rubric == "Rubrics")
@@ -49,15 +52,20 @@ namespace Api_Web.Controllers
             }
             return null;
         }
-        // Insert
+        // Insert; the logic answers null when it refused or failed to add
         public void Post(SubRubricViewModel subRubricView)
         {
             try
             {
-                SubRubricLogic.Add(subRubricView);
+                if (SubRubricLogic.Add(subRubricView) == null)
+                {
+                    throw new BusinessException("No se pudo agregar el subrubro: " + subRubricView.Name);
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex);
+                throw;
             }
 
         }
@@ -69,15 +77,20 @@ namespace Api_Web.Controllers
             return;
         }
 
-        // Delete
+        // Delete; the logic answers false when it did not delete
         public void Delete(int id)
         {
             try
             {
-                SubRubricLogic.Delete(id);
+                if (!SubRubricLogic.Delete(id))
+                {
+                    throw new BusinessException("No se pudo eliminar el subrubro: " + id);
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex);
+                throw;
             }
         }
         

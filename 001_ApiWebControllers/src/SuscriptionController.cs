@@ -40,7 +40,7 @@ namespace Api_Web.Controllers
             catch (Exception ex)
             {
                 Log.Error("Error al get profes", ex);
-                return null;
+                throw;
             }
         }
 

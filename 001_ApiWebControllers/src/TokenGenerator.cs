@@ -17,13 +17,17 @@ namespace Api_Web
         private static SymmetricSecurityKey Key =>
             new SymmetricSecurityKey(Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["JWT_SECRET_KEY"]));
 
-        public static string GenerateTokenJwt(string username)
+        /// <summary>
+        /// The token names the user (email), its role and its id, which the rights checks read.
+        /// </summary>
+        public static string GenerateTokenJwt(string username, string role, int id)
         {
             var expireMinutes = Convert.ToInt32(ConfigurationManager.AppSettings["JWT_EXPIRE_MINUTES"]);
             var token = new JwtSecurityTokenHandler().CreateJwtSecurityToken(
                 audience: ConfigurationManager.AppSettings["JWT_AUDIENCE_TOKEN"],
                 issuer: ConfigurationManager.AppSettings["JWT_ISSUER_TOKEN"],
-                subject: new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, username) }),
+                subject: new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, username), new Claim(ClaimTypes.Role, role),
+                    new Claim(ClaimTypes.NameIdentifier, id.ToString()) }),
                 notBefore: DateTime.UtcNow,
                 expires: DateTime.UtcNow.AddMinutes(expireMinutes),
                 signingCredentials: new SigningCredentials(Key, SecurityAlgorithms.HmacSha256Signature));

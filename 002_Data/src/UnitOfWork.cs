@@ -23,10 +23,11 @@ namespace Data
         }
 
         /// <summary>
-        /// Does not call Dispose(true), so the context is not disposed here.
+        /// Disposes the context, which releases its connection.
         /// </summary>
         public void Dispose()
         {
+            Dispose(true);
         }
 
         public void Save()

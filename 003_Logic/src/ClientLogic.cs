@@ -55,8 +55,8 @@ namespace Logic
         }
 
         /// <summary>
-        /// Eagerly loads Locality and Role so the mapped view model carries them. Returns null both
-        /// when no client matches and when the lookup fails, so callers cannot tell the two apart.
+        /// Eagerly loads Locality and Role so the mapped view model carries them. Returns null when
+        /// no client matches; a failed lookup is logged and rethrown.
         /// </summary>
         public ViewModels.ViewModels.ClientViewModel GetByEmail(string email)
         {
@@ -76,7 +76,7 @@ namespace Logic
             catch (Exception e)
             {
                 Log.Error("Error al Recuperar Cliente por correo", e);
-                return null;
+                throw;
             }
             return Utilities.Mapper.Map<Client, ClientViewModel>(locality);
         }

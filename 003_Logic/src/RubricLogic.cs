@@ -98,8 +98,7 @@ namespace Logic
             }
         }
         /// <summary>
-        /// Maps the list and calls Save, but returns the empty list held in c, so the result is
-        /// always empty.
+        /// Adds every rubric of the list in one Save and returns them as stored, with their Ids.
         /// </summary>
         public IEnumerable<RubricViewModel> Add(IEnumerable<RubricViewModel> list)
         {
@@ -108,12 +107,14 @@ namespace Logic
             using (unitOfWork)
             {
                 returnList = Mapper.Map<RubricViewModel, Rubric>(list).ToList();
+                returnList.ForEach(x => c.Add(unitOfWork.Repository.Add(x)));
                 unitOfWork.Save();
             }
             return Mapper.Map<Rubric, RubricViewModel>(c);
         }
         /// <summary>
-        /// Only an existing Id can be updated; an unknown Id raises a BusinessException.
+        /// Only an existing Id can be updated, and not to a name another rubric has (compared as in
+        /// Add); either case raises a BusinessException.
         /// </summary>
         public override RubricViewModel Update(RubricViewModel viewModel)
         {
@@ -124,6 +125,10 @@ namespace Logic
                 var exist = resultGet.Any(x => x.Id == viewModel.Id);
                 if (exist)
                 {
+                    if (resultGet.Any(x => x.Id != viewModel.Id && x.Name.ToUpper().Trim() == viewModel.Name.ToUpper().Trim()))
+                    {
+                        throw new BusinessException("El Feriado, ya se encuentra en la Base de Datos!");
+                    }
                     var feriado = unitOfWork.Repository.GetById(viewModel.Id);
                     var feriadoNew = Mapper.Map<RubricViewModel, Rubric>(viewModel);
                     Update(feriado, feriadoNew);
@@ -158,8 +163,7 @@ namespace Logic
             return Mapper.Map<Rubric, RubricViewModel>(result);
         }
         /// <summary>
-        /// Only Name is copied, so an update can rename a rubric to a name that is already taken,
-        /// because the uniqueness check runs only in Add.
+        /// Only Name is copied; Update(RubricViewModel) has already refused a name that is taken.
         /// </summary>
         protected override void Update(Rubric entity, Rubric newValues)
         {

@@ -65,7 +65,7 @@ namespace Utilities
                 message.From = new MailAddress(emiter);
                 message.To.Add(new MailAddress(mail));
 
-                message.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
+                message.Subject = Asunto;
                 message.IsBodyHtml = true;
                 message.Body = body;
 
@@ -134,7 +134,11 @@ namespace Utilities
 
             mail2.To.Add(new MailAddress(mail));
             mail2.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
-            MailServer.Send(mail2);
+            using (mail2)
+            using (MailServer)
+            {
+                MailServer.Send(mail2);
+            }
             return true;
         }
 

@@ -45,7 +45,12 @@ namespace Utilities
                 catch (System.Net.Mail.SmtpException ex)
                 {
                     Console.WriteLine(ex.Message);
-                    Console.ReadLine();
+                    throw;
+                }
+                finally
+                {
+                    correo.Dispose();
+                    smpt.Dispose();
                 }
 
                 Log.Info("Correo enviado a " + mail);
@@ -89,7 +94,12 @@ namespace Utilities
                 catch (System.Net.Mail.SmtpException ex)
                 {
                     Console.WriteLine(ex.Message);
-                    Console.ReadLine();
+                    throw;
+                }
+                finally
+                {
+                    correo.Dispose();
+                    smpt.Dispose();
                 }
 
                 Log.Info("Correo enviado a " + mail);
@@ -120,7 +130,11 @@ namespace Utilities
                 smtpc.UseDefaultCredentials = Convert.ToBoolean(CredXdefault);
                 smtpc.Credentials = cred;
                 smtpc.EnableSsl = Convert.ToBoolean(ssl);
-                smtpc.Send(correo);
+                using (correo)
+                using (smtpc)
+                {
+                    smtpc.Send(correo);
+                }
 
                 Log.Info("Correo enviado a " + mail);
 

@@ -20,7 +20,7 @@ namespace Utilities
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
 
         }

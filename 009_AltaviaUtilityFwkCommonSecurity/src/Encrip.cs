@@ -31,7 +31,11 @@ namespace Altavia.Utility.Fwk.Common.Security
 			try
 			{
 				string passRegistry;
-				object passObject = Registry.LocalMachine.OpenSubKey(RAMA_REGISTRY, RegistryKeyPermissionCheck.ReadSubTree).GetValue(CLAVE_REGISTRY);
+				object passObject;
+				using (RegistryKey rama = Registry.LocalMachine.OpenSubKey(RAMA_REGISTRY, RegistryKeyPermissionCheck.ReadSubTree))
+				{
+					passObject = rama?.GetValue(CLAVE_REGISTRY);
+				}
 
 				if (passObject != null)
 				{
@@ -60,7 +64,11 @@ namespace Altavia.Utility.Fwk.Common.Security
 			try
 			{
 				string passRegistry;
-				object passObject = Registry.LocalMachine.OpenSubKey(RAMA_REGISTRY, RegistryKeyPermissionCheck.ReadSubTree).GetValue(CLAVE_REGISTRY);
+				object passObject;
+				using (RegistryKey rama = Registry.LocalMachine.OpenSubKey(RAMA_REGISTRY, RegistryKeyPermissionCheck.ReadSubTree))
+				{
+					passObject = rama?.GetValue(CLAVE_REGISTRY);
+				}
 
 				if (passObject != null)
 				{

@@ -127,50 +127,56 @@ namespace Vos_Podes
 
 		/// <summary>
 		/// Every field is converted before any request is sent, so an empty or badly formatted DNI,
-		/// birth date or hidden id throws and nothing reaches the API.
+		/// birth date or hidden id is answered with a message and nothing reaches the API.
 		/// </summary>
 		protected void Save(object sender, EventArgs e)
 		{
-
-			ClientViewModel _Model = new ClientViewModel();
-			_Model.Name = txtNombre.Text;
-			_Model.Email = txtCorreo.Text;
-			_Model.DNI = Convert.ToInt32(txtDNI.Text);
-			_Model.Address = txtDomicilio.Text;
-			_Model.DayOfBorn = Convert.ToDateTime(txtFechaNacimiento.Text);
-			_Model.Telephone = txtTelefono.Text;
-			//obtengo el id del hidden del gv 
-			_Model.Id = Convert.ToInt32(idhidden.Value);
-			var json = JsonConvert.SerializeObject(_Model);
-
-			var client = new RestClient(UrlApi);
-
-			var request = new RestRequest("client", Method.PUT);
-			LoginViewModel _model;
-			_model = (LoginViewModel)Session["LoginViewModel"];
-
-			request.AddHeader("Authorization", "Bearer " + _model.Token);
-			request.AddParameter("application/json; charset=utf-8", json, ParameterType.RequestBody);
-
-			request.RequestFormat = DataFormat.Json;
-			IRestResponse response = client.Execute(request);
-			if (response.IsSuccessful)
+			try
 			{
-				StringBuilder sb = new StringBuilder();
-				sb.Append("<script language=JavaScript> HidePopup(); </script>\n");
-				// The popup is hidden and the grid is reloaded only when the PUT succeeds; on
-				// failure the popup stays open with the typed values.
-				this.Page.ClientScript.RegisterStartupScript(this.GetType(), "HidePopup", sb.ToString());
-				CargarDatos();
-				MostrarMensaje("Cliente guardado con exito!");
-			}
-			else
-			{
-				// Every unsuccessful response is shown as a duplicate-name error, whatever status
-				// the API actually returned.
-				MostrarMensaje("Ya existe un cliente con ese nombre, cambielo!");
-			}
 
+				ClientViewModel _Model = new ClientViewModel();
+				_Model.Name = txtNombre.Text;
+				_Model.Email = txtCorreo.Text;
+				_Model.DNI = Convert.ToInt32(txtDNI.Text);
+				_Model.Address = txtDomicilio.Text;
+				_Model.DayOfBorn = Convert.ToDateTime(txtFechaNacimiento.Text);
+				_Model.Telephone = txtTelefono.Text;
+				//obtengo el id del hidden del gv 
+				_Model.Id = Convert.ToInt32(idhidden.Value);
+				var json = JsonConvert.SerializeObject(_Model);
+
+				var client = new RestClient(UrlApi);
+
+				var request = new RestRequest("client", Method.PUT);
+				LoginViewModel _model;
+				_model = (LoginViewModel)Session["LoginViewModel"];
+
+				request.AddHeader("Authorization", "Bearer " + _model.Token);
+				request.AddParameter("application/json; charset=utf-8", json, ParameterType.RequestBody);
+
+				request.RequestFormat = DataFormat.Json;
+				IRestResponse response = client.Execute(request);
+				if (response.IsSuccessful)
+				{
+					StringBuilder sb = new StringBuilder();
+					sb.Append("<script language=JavaScript> HidePopup(); </script>\n");
+					// The popup is hidden and the grid is reloaded only when the PUT succeeds; on
+					// failure the popup stays open with the typed values.
+					this.Page.ClientScript.RegisterStartupScript(this.GetType(), "HidePopup", sb.ToString());
+					CargarDatos();
+					MostrarMensaje("Cliente guardado con exito!");
+				}
+				else
+				{
+					// Every unsuccessful response is shown as a duplicate-name error, whatever status
+					// the API actually returned.
+					MostrarMensaje("Ya existe un cliente con ese nombre, cambielo!");
+				}
+			}
+			catch (Exception ex)
+			{
+				MostrarMensaje("Error: " + ex.Message);
+			}
 		}
 
 		private void MostrarMensaje(string Mensaje)

@@ -62,7 +62,7 @@ namespace Vos_Podes
                 IRestResponse response = client.Execute(request);
 
                 List<RubricViewModel> Rubrics = GetContent<List<RubricViewModel>>(response);
-                if (response.IsSuccessful && Rubrics.Count > 0)
+                if (response.IsSuccessful && Rubrics != null)
                 {
                     gvRubros.DataSource = null;
                     gvRubros.DataSource = Rubrics;
@@ -98,6 +98,7 @@ namespace Vos_Podes
                         var JsonRubric = JsonConvert.SerializeObject(newrubric);
                         var client = new RestClient(UrlApi);
                         var request = new RestRequest("Rubric", Method.POST);
+                        request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
 
                         request.AddParameter("application/json; charset=utf-8", JsonRubric, ParameterType.RequestBody);
                         request.RequestFormat = DataFormat.Json;
@@ -132,6 +133,7 @@ namespace Vos_Podes
                     var JsonRubric = JsonConvert.SerializeObject(rubric);
                     var client = new RestClient(UrlApi);
                     var request = new RestRequest("Rubric", Method.PUT);
+                    request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
 
                     request.AddParameter("application/json; charset=utf-8", JsonRubric, ParameterType.RequestBody);
                     request.RequestFormat = DataFormat.Json;
@@ -191,6 +193,7 @@ namespace Vos_Podes
                 {
 
                     var request = new RestRequest("Rubric", Method.DELETE);
+                    request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
                     request.AddParameter("id", index);
                     IRestResponse response = client.Execute(request);
                     bool deleteRubro = GetContent<bool>(response);

@@ -112,6 +112,7 @@ namespace Vos_Podes
                     var JsonSubRubric = JsonConvert.SerializeObject(newsubrubric);
                     var client = new RestClient(UrlApi);
                     var request = new RestRequest("SubRubric", Method.POST);
+                    request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
 
                     request.AddParameter("application/json; charset=utf-8", JsonSubRubric, ParameterType.RequestBody);
                     request.RequestFormat = DataFormat.Json;
@@ -151,6 +152,7 @@ namespace Vos_Podes
                     var client = new RestClient(UrlApi);
 
                     var request = new RestRequest("SubRubric", Method.DELETE);
+                    request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
                     request.AddParameter("id", index);
 
                     IRestResponse response = client.Execute(request);

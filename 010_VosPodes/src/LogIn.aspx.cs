@@ -74,10 +74,10 @@ namespace Vos_Podes
             {
                 var client = new RestClient(UrlApi);
 
-                var request = new RestRequest("Login", RestSharp.Method.GET);
+                // The credentials go in the body, not in the address.
+                var request = new RestRequest("Login", RestSharp.Method.POST);
                 request.AddHeader("Accept", "application/json");
-                request.AddParameter("email", txtUserName.Value);
-                request.AddParameter("Password", txtContraseña.Value);
+                request.AddParameter("application/json; charset=utf-8", JsonConvert.SerializeObject(new { Username = txtUserName.Value, Password = txtContraseña.Value }), ParameterType.RequestBody);
                 request.RequestFormat = DataFormat.Json;
 
                 IRestResponse response = client.Execute(request);
@@ -94,10 +94,16 @@ namespace Vos_Podes
                             Session.Add("LoginViewModel", log);
                         }
                     }
+                    else
+                    {
+                        // a refused login is kept too, so btnIngresar_Click shows its reason (Msg)
+                        Session.Add("LoginViewModel", log);
+                    }
                 }
             }
             catch (Exception)
             {
+                MostrarMensaje("Disculpe,Ocurrio un error.Por favor vuelva a intentar.");
             }
         }
 

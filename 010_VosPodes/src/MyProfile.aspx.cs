@@ -132,10 +132,9 @@ namespace Vos_Podes
 						{
 							string ConvertedImgClient = Convert.ToBase64String((byte[])Usuario.Photo);
 							string imgClient = string.Format("data:image/gif;base64,{0}", ConvertedImgClient);
+							ImgClientProfile.Src = imgClient;
 						}
 						
-						// The data URL built here is not assigned to any image control, so
-						// ImgClientProfile is left unchanged.
 						String imageBase64Data = Convert.ToBase64String((byte[])Usuario.Photo);
 						String imageDataURL = string.Format("data:image/gif;base64,{0}", imageBase64Data);
 						nameUser.InnerText = Usuario.Name;
@@ -247,9 +246,9 @@ namespace Vos_Podes
 
 				//TRAIGO LOS DATOS 
 				txtEncabezadoProfesional.InnerText = professional.Email + " - " + professional.DNI.ToString();
-				this.txtNombreProfesional.Value = professional.Name;
-				// The same Name value goes into both the first-name and the surname fields.
-				this.txtApellidoProfesional.Value = professional.Name;
+				// Name is stored as "Apellido, Nombre"; GuardarProfesional_Click joins the two back.
+				this.txtNombreProfesional.Value = professional.Name.Split(Convert.ToChar(","))[1];
+				this.txtApellidoProfesional.Value = professional.Name.Split(Convert.ToChar(","))[0];
 				this.txtDniProfesional.Value = professional.DNI.ToString();
 				txtFechaNacimientoProfesional.Text = professional.DayOfBorn.ToString("dd/MM/yyyy");
 				this.txtTelefonoProfesionalEd.Value = professional.Telephone;
@@ -293,7 +292,7 @@ namespace Vos_Podes
 				_model = (LoginViewModel)Session["LoginViewModel"];
 				var professional = (ProfessionalViewModel)Session["professionalViewModel"];
 				//Modifico y Guardo el ProfessionalViewModel en la BD
-				professional.Name = txtNombreProfesional.Value;
+				professional.Name = txtApellidoProfesional.Value + "," + txtNombreProfesional.Value;
 				professional.DNI = Convert.ToInt32(txtDniProfesional.Value);
 				professional.DayOfBorn = Convert.ToDateTime(txtFechaNacimientoProfesional.Text);
 				professional.Telephone = txtTelefonoProfesionalEd.Value;
@@ -326,7 +325,7 @@ namespace Vos_Podes
 			}
 			catch (Exception ex)
 			{
-
+				this.MostrarMensaje("Disculpe, ocurrio un error.");
 			}
 
 		}
@@ -360,11 +359,11 @@ namespace Vos_Podes
 
 				IRestResponse Rresponse = RclientRest.Execute(Rrequest);
 				// The API is expected to answer with a bare JSON boolean; any other body throws on
-				// deserialization and the empty catch hides it.
+				// deserialization and the catch says so.
 				bool ClientViewModelRest = GetContent<bool>(Rresponse);
 
-				// Nothing is shown when the save fails or throws; the user only sees "OK" when
-				// both the status and the returned flag say it worked.
+				// The user only sees "OK" when both the status and the returned flag say it worked;
+				// an exception (e.g. a date that does not parse) shows an error.
 				if (Rresponse.IsSuccessful && ClientViewModelRest == true)
 				{
 					this.MostrarMensaje("OK");
@@ -374,7 +373,7 @@ namespace Vos_Podes
 			}
 			catch (Exception ex)
 			{
-
+				this.MostrarMensaje("Disculpe, ocurrio un error.");
 			}
 		}
 		/// <summary>

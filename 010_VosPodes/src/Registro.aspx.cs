@@ -23,10 +23,11 @@ namespace Vos_Podes
         bool RegProfessional = false;
         static string UrlApiStatic = System.Web.Configuration.WebConfigurationManager.AppSettings["UrlApi"];
 
-        static byte[] imgPerfilProfesiona;
-        static byte[] imgDocProfesiona;
-        static byte[] imgPerfilCliente;
-        static byte[] imgDocCliente;
+        // The photos the page methods below receive are kept in the visitor's Session.
+        byte[] imgPerfilProfesiona;
+        byte[] imgDocProfesiona;
+        byte[] imgPerfilCliente;
+        byte[] imgDocCliente;
 
         private SubRubricViewModel _SubRubricProfessional;
         private CategoryIVAViewModel _CategoryIVAProfessional;
@@ -483,10 +484,10 @@ namespace Vos_Podes
                 string pass = (string)Session["LogPass"];
 
                 var client = new RestClient(UrlApi);
-                var request = new RestRequest("Login", Method.GET);
+                // The credentials go in the body, not in the address.
+                var request = new RestRequest("Login", Method.POST);
                 request.AddHeader("Accept", "application/json");
-                request.AddParameter("email", email);
-                request.AddParameter("Password", pass);
+                request.AddParameter("application/json; charset=utf-8", JsonConvert.SerializeObject(new { Username = email, Password = pass }), ParameterType.RequestBody);
                 request.RequestFormat = RestSharp.DataFormat.Json;
                 var response = client.Execute(request);
                 var log = GetContent<LoginViewModel>(response);
@@ -913,10 +914,14 @@ namespace Vos_Podes
                 {
                     MostrarMensaje("Enviado");
                 }
+                else
+                {
+                    MostrarMensaje("No se pudo enviar la solicitud");
+                }
             }
             catch (Exception ex)
             {
-
+                MostrarMensaje("Exception: " + ex.Message);
             }
         }
 
@@ -937,10 +942,14 @@ namespace Vos_Podes
                 {
                     MostrarMensaje("Enviado");
                 }
+                else
+                {
+                    MostrarMensaje("No se pudo enviar la solicitud");
+                }
             }
             catch (Exception ex)
             {
-
+                MostrarMensaje("Exception: " + ex.Message);
             }
         }
         #endregion
@@ -1023,43 +1032,43 @@ namespace Vos_Podes
         }
 
         #region "Metodos de Carga Imagenes"
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static void LoadImgPerfilProfesional(string imgPro)
         {
             //consulto si metieron una imagen propia
             if (!imgPro.Contains("jpeg"))
             {
-                imgPerfilProfesiona = Convert.FromBase64String(imgPro.Remove(0, 22));
+                HttpContext.Current.Session["imgPerfilProfesiona"] = Convert.FromBase64String(imgPro.Remove(0, 22));
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static void LoadImgDNIProfesional(string imgDni)
         {
             //consulto si metieron una imagen propia
             if (!imgDni.Contains("jpeg"))
             {
-                imgDocProfesiona = Convert.FromBase64String(imgDni.Remove(0, 22));
+                HttpContext.Current.Session["imgDocProfesiona"] = Convert.FromBase64String(imgDni.Remove(0, 22));
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static void LoadImgPerfilCliente(string imgPerfCli)
         {
             //consulto si metieron una imagen propia
             if (!imgPerfCli.Contains("jpeg"))
             {
-                imgPerfilCliente = Convert.FromBase64String(imgPerfCli.Remove(0, 22));
+                HttpContext.Current.Session["imgPerfilCliente"] = Convert.FromBase64String(imgPerfCli.Remove(0, 22));
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static void LoadImgDniCLiente(string imgDniCli)
         {
             //consulto si metieron una imagen propia
             if (!imgDniCli.Contains("jpeg"))
             {
-                imgDocCliente = Convert.FromBase64String(imgDniCli.Remove(0, 22));
+                HttpContext.Current.Session["imgDocCliente"] = Convert.FromBase64String(imgDniCli.Remove(0, 22));
             }
         }
         #endregion

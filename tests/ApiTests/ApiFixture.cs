@@ -22,7 +22,8 @@ namespace ApiTests
     {
         public readonly HttpClient Http;
         public readonly string MailDir;
-        private readonly Process smtp;
+        private Process smtp;
+        private readonly string smtpScript;
         private string token;
         private readonly HttpConfiguration config;
 
@@ -38,13 +39,8 @@ namespace ApiTests
             {
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             }
-            smtp = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py") + "\" 2526 \"" + MailDir + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-            for (var i = 0; i < 50; i++)
-            {
-                try { new TcpClient("127.0.0.1", 2526).Close(); break; }
-                catch (SocketException) { Thread.Sleep(100); }
-            }
+            smtpScript = Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py");
+            StartSmtp();
 
             Utilities.MapperConfiguration.Initialize();
             config = new HttpConfiguration { IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always };
@@ -52,7 +48,7 @@ namespace ApiTests
             Http = new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://localhost/api/") };
         }
 
-        /// <summary>A token from a real login of a registered client.</summary>
+        /// <summary>A token from a real login of a registered client made administrator (idRole 1), as the README does.</summary>
         public string Token
         {
             get
@@ -60,10 +56,36 @@ namespace ApiTests
                 if (token == null)
                 {
                     var email = RegisterClient("Token");
+                    var unit = new Data.UnitOfWork<Entities.Client>();
+                    unit.Repository.Get(x => x.Email == email).Single().idRole = (int)Utilities.Enums.TipoUsuario.Administrator;
+                    unit.Save();
                     token = Json<LoginViewModel>(HttpMethod.Get, "Login?email=" + email + "&Password=secreto123").Token;
                 }
                 return token;
             }
+        }
+
+        /// <summary>The token of a plain client's login (RegisterClient's password).</summary>
+        public string ClientToken(string email) => Json<LoginViewModel>(HttpMethod.Get, "Login?email=" + email + "&Password=secreto123").Token;
+
+        void StartSmtp()
+        {
+            smtp = Process.Start(new ProcessStartInfo("python3", "\"" + smtpScript + "\" 2526 \"" + MailDir + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            for (var i = 0; i < 50; i++)
+            {
+                try { new TcpClient("127.0.0.1", 2526).Close(); break; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+        }
+
+        /// <summary>Runs the action while the SMTP stand-in is down, then starts it again.</summary>
+        public void WithoutSmtp(Action action)
+        {
+            smtp.Kill();
+            smtp.WaitForExit();
+            try { action(); }
+            finally { StartSmtp(); }
         }
 
         public static string Encode(string pass) => Convert.ToBase64String(Encoding.Unicode.GetBytes(pass));

@@ -63,6 +63,11 @@ namespace ApiTests
             Assert.True(unit.Repository.Delete(added.Id));
             unit.Save();
             Assert.Null(new UnitOfWork<Rubric>().Repository.GetById(added.Id));
+
+            // disposing the unit of work releases its context
+            var context = new VosPodesContext();
+            using (new UnitOfWork<Rubric>(context)) { }
+            Assert.Throws<System.InvalidOperationException>(() => context.Rubrics.Count());
         }
     }
 }

@@ -32,7 +32,10 @@ namespace ApiTests
             Assert.Equal("OK!", ok.Msg);
             Assert.Equal("Client", ok.rol.Name);
             Assert.Equal(" Ana", ok.Name);
-            Assert.Equal(HttpStatusCode.OK, api.Call(Get, "Client", null, ok.Token).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, api.Call(Get, "Client?Email=" + email, null, ok.Token).StatusCode);
+            var posted = api.Json<LoginViewModel>(Post, "Login", new { Username = email, Password = "secreto123" });
+            Assert.True(posted.Login);
+            Assert.NotNull(posted.Token);
 
             var wrong = api.Json<LoginViewModel>(Get, "Login?email=" + email + "&Password=otra");
             Assert.False(wrong.Login);
@@ -67,6 +70,7 @@ namespace ApiTests
             var body = Encoding.UTF8.GetString(Convert.FromBase64String(locality.Substring(locality.IndexOf("\r\n\r\n")).Trim()));
             Assert.Equal("Nuevo solicituda de: pedido@x.example= Agregar Tandil", body);
             Assert.Single(mails, m => m.Contains("Subject: Solicitud de nuevo Sub Rubro"));
+            api.WithoutSmtp(() => Assert.False(api.Get<bool>("Login?name=SendLocalityToAdmin&from=caido@x.example&message=x")));
         }
 
         [Fact]
@@ -86,6 +90,13 @@ namespace ApiTests
             Assert.Equal("true", Text(Put, "Client", client));
             Assert.Equal("Gomez, Berta Maria", api.Get<ClientViewModel>("Client/" + client.Id).Name);
             Assert.Equal("false", Text(Put, "Client", new ClientViewModel { Id = 99999, Email = "x@x.example" }));
+
+            // another client reaches neither the list nor this client
+            var other = api.ClientToken(api.RegisterClient("Otra"));
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Get, "Client", null, other).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Get, "Client?Email=" + email, null, other).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Delete, "Client/" + client.Id, null, other).StatusCode);
+            Assert.True(api.Get<ClientViewModel>("Client/" + client.Id).State);
 
             Assert.True(api.Call(Delete, "Client/" + client.Id, null, api.Token).IsSuccessStatusCode);
             Assert.DoesNotContain(api.Get<ClientViewModel[]>("Client"), x => x.Id == client.Id);
@@ -186,6 +197,7 @@ namespace ApiTests
 
             sent.EstadoContacto = 2;
             Assert.True(api.Call(Put, "Contact", sent, api.Token).IsSuccessStatusCode);
+            Assert.False(api.Call(Put, "Contact", new ContactViewModel { Id = 999999, EstadoContacto = 2 }, api.Token).IsSuccessStatusCode);
             Assert.Equal(0, api.Get<int>("Contact?IdProfessional=" + pro.Id));
             Assert.Equal("true", Text(Delete, "Contact/" + sent.Id));
             Assert.DoesNotContain(api.Get<ContactViewModel[]>("Contact"), x => x.Id == sent.Id);
@@ -239,9 +251,10 @@ namespace ApiTests
             Assert.Contains(api.Get<PublishViewModel[]>("Publishes"), x => x.Id == first.Id);
 
             first.Title = "Podas y cortes";
-            Assert.True(api.Call(Put, "Publishes", first).IsSuccessStatusCode);
+            Assert.True(api.Call(Put, "Publishes", first, api.Token).IsSuccessStatusCode);
             Assert.Equal("Podas y cortes", api.Get<PublishViewModel>("Publishes/" + first.Id).Title);
-            Assert.True(api.Call(Delete, "Publishes/" + first.Id).IsSuccessStatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Delete, "Publishes/" + first.Id).StatusCode);
+            Assert.True(api.Call(Delete, "Publishes/" + first.Id, null, api.Token).IsSuccessStatusCode);
             Assert.Single(api.Get<PublishViewModel[]>("Publishes?idProfessional=" + pro.Id + "&idLocality=0&idSubRubric=0"));
         }
 
@@ -249,28 +262,36 @@ namespace ApiTests
         public void A11_A12_RubricsAndSubrubrics_CrudWithTheirRules()
         {
             var name = "Rubro " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            api.Call(Post, "Rubric", new RubricViewModel { Name = name });
-            api.Call(Post, "Rubric", new RubricViewModel { Name = name.ToUpper() + " " });
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Post, "Rubric", new RubricViewModel { Name = name }).StatusCode);
+            Assert.True(api.Call(Post, "Rubric", new RubricViewModel { Name = name }, api.Token).IsSuccessStatusCode);
+            Assert.False(api.Call(Post, "Rubric", new RubricViewModel { Name = name.ToUpper() + " " }, api.Token).IsSuccessStatusCode);
             var rubric = api.Get<RubricViewModel[]>("Rubric").Single(x => x.Name.ToUpper().Trim() == name.ToUpper());
             Assert.Equal(name, api.Get<RubricViewModel>("Rubric/" + rubric.Id).Name);
 
-            api.Call(Post, "SubRubric", new SubRubricViewModel { Name = "Sub " + name, IdRubric = rubric.Id });
+            Assert.True(api.Call(Post, "SubRubric", new SubRubricViewModel { Name = "Sub " + name, IdRubric = rubric.Id }, api.Token).IsSuccessStatusCode);
+            Assert.False(api.Call(Post, "SubRubric", new SubRubricViewModel { Name = "Sub " + name, IdRubric = rubric.Id }, api.Token).IsSuccessStatusCode);
             var sub = api.Get<SubRubricViewModel[]>("SubRubric?Rubric=Rubrics&id=" + rubric.Id).Single();
             Assert.Equal("Sub " + name, api.Get<SubRubricViewModel>("SubRubric/" + sub.Id).Name);
             Assert.Equal("false", Text(Delete, "Rubric/" + rubric.Id));
 
             var other = api.Get<RubricViewModel[]>("Rubric").First(x => x.Name == "Hogar");
             sub.IdRubric = other.Id;
-            Assert.True(api.Call(Put, "SubRubric", sub).IsSuccessStatusCode);
+            Assert.True(api.Call(Put, "SubRubric", sub, api.Token).IsSuccessStatusCode);
             Assert.Contains(api.Get<SubRubricViewModel[]>("SubRubric?Rubric=Rubrics&id=" + other.Id), x => x.Id == sub.Id);
-            Assert.True(api.Call(Delete, "SubRubric/" + sub.Id).IsSuccessStatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Call(Delete, "SubRubric/" + sub.Id).StatusCode);
+            Assert.True(api.Call(Delete, "SubRubric/" + sub.Id, null, api.Token).IsSuccessStatusCode);
             Assert.DoesNotContain(api.Get<SubRubricViewModel[]>("SubRubric"), x => x.Id == sub.Id);
+            Assert.False(api.Call(Delete, "SubRubric/" + sub.Id, null, api.Token).IsSuccessStatusCode);
 
             rubric.Name = name + " bis";
-            Assert.True(api.Call(Put, "Rubric", rubric).IsSuccessStatusCode);
+            Assert.True(api.Call(Put, "Rubric", rubric, api.Token).IsSuccessStatusCode);
             Assert.Equal(name + " bis", api.Get<RubricViewModel>("Rubric/" + rubric.Id).Name);
             Assert.Equal("true", Text(Delete, "Rubric/" + rubric.Id));
             Assert.DoesNotContain(api.Get<RubricViewModel[]>("Rubric"), x => x.Id == rubric.Id);
+
+            // the logic's list Add stores each rubric
+            var added = new Logic.RubricLogic().Add(new[] { new RubricViewModel { Name = name + " lote" } }).Single();
+            Assert.Equal(name + " lote", api.Get<RubricViewModel>("Rubric/" + added.Id).Name);
         }
 
         [Fact]

@@ -62,6 +62,27 @@ namespace LibrariesTests
             Assert.NotEqual(string.Empty, encrypted);
             Assert.Equal("Pass ñ 1", Encrip.ToInsecureString(Encrip.DecryptKeyConfig(encrypted)));
             Assert.Equal(0, Encrip.DecryptKeyConfig("not base64!").Length);
+
+            // a machine without the registry key (a fresh registry, read by a new AppDomain) uses the default key
+            string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            AppDomain domain = AppDomain.CreateDomain("SinClave", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(RoundTripWithoutKey);
+                Assert.Equal("Otra 2", domain.GetData("resultado"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            }
+        }
+
+        static void RoundTripWithoutKey()
+        {
+            AppDomain.CurrentDomain.SetData("resultado",
+                Encrip.ToInsecureString(Encrip.DecryptKeyConfig(Encrip.EncryptKeyConfig(Encrip.ToSecureString("Otra 2")))));
         }
 
         [Fact]

@@ -93,6 +93,8 @@ namespace SiteTests
                 s.DoPostBack(F("gvClientes"), "Editar$" + Row(s, "gvClientes", cli));
                 Assert.Contains("ShowPopup();", s.Html);
                 Assert.Equal(id.ToString(), s.InputValue("idhidden"));
+                s.Click(F("btnSave"), new Dictionary<string, string> { [F("txtDNI")] = "abc", [F("txtFechaNacimiento")] = "1991-05-06" });
+                Assert.StartsWith("Error: ", s.Alert);
 
                 s.Click(F("btnSave"), new Dictionary<string, string>
                 {

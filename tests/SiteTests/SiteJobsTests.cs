@@ -85,11 +85,13 @@ namespace SiteTests
             using (var s = new SiteSession())
             {
                 s.LogIn(email, "otraclave99");
-                Assert.Equal("Intente de nuevo, no se pudo igresar.", s.Alert);
+                Assert.Equal("Contraseña erronea", s.Alert);
                 s.LogIn(email, Pass);
                 Assert.Equal("/", s.Url.AbsolutePath);
                 Assert.Contains("Bienvenido Cliente!", s.Html);
             }
+            // the site sends the credentials in the body, so the API's access log does not hold them
+            Assert.DoesNotContain(email.Split('@')[0], ApiAccessLog());
         }
 
         [Fact]
@@ -106,6 +108,8 @@ namespace SiteTests
                 s.Click(F("btnRegistrarCliente"), ClientForm(email, Pass, Pass, "1990-05-20"), Photos("FilePerfilCliente", "FileUploadDniCliente"));
                 Assert.Contains("Bienvenido Ana!", s.Html);
             }
+            // the login after registering sends the credentials in the body
+            Assert.DoesNotContain(email.Split('@')[0], ApiAccessLog());
             var saved = ApiGetByEmail("Client", email, Pass);
             Assert.Equal("Gomez,Ana", (string)saved["Name"]);
             Assert.Equal(locality.Value, (string)saved["Locality"]["Name"]);
@@ -132,8 +136,12 @@ namespace SiteTests
         {
             var email = NewEmail("regpro");
             KeyValuePair<string, string> sub;
+            byte[] mine = { 1, 2, 3 }, theirs = { 7, 8, 9 };
             using (var s = OpenRegistro(true))
             {
+                // the profile photo sent through the page method stays in each visitor's session
+                PagePhoto(s, mine);
+                using (var other = OpenRegistro(true)) PagePhoto(other, theirs);
                 var rubric = s.Options("ddlRubroProfesional")[1];
                 s.DoPostBack(F("ddlRubroProfesional"), "", Fields("ddlRubroProfesional", rubric.Key));
                 sub = s.Options("ddlSubrubroProfesional").Last();
@@ -143,12 +151,21 @@ namespace SiteTests
                     "txtFechaNaciminetoProfesional", "1980-07-15", "txtTelefonoProfesional", "4445555", "txtAdressProfessional", "Calle 9",
                     "txtMatriculaProfesional", "MP-77", "txtHorarioLaboralProfesional", "8 a 17", "txtNroWhastappProfesional", "1166",
                     "txtPassProfesional", Pass, "txtPassConfirProfesional", Pass, "txtServiciosProfesional", "Reparaciones", "invalidTycProfe", "on"),
-                    Photos("PhotoProfileProfes", "FileDNIProfessional"));
+                    Photos("FileDNIProfessional"));
                 Assert.Contains("Luis!", s.Html);
             }
             var saved = ApiGetByEmail("Professional", email, Pass);
             Assert.Equal(sub.Value, (string)saved["SubRubric"]["Name"]);
             Assert.Equal("Reparaciones", (string)saved["Service"]);
+            var photos = CallApi(HttpMethod.Get, "RegisterImage/" + saved["idRegisterPhoto"], token: (string)ApiLogin(email, Pass)["Token"]);
+            Assert.Equal(mine, (byte[])photos["PhotoProfile"]);
+        }
+
+        static void PagePhoto(SiteSession s, byte[] photo)
+        {
+            var resp = s.Http.PostAsync("Pages/Registro.aspx/LoadImgPerfilProfesional", new StringContent(
+                "{\"imgPro\":\"data:image/png;base64," + Convert.ToBase64String(photo) + "\"}", Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
+            Assert.True(resp.IsSuccessStatusCode, resp.ToString());
         }
 
         [Fact]
@@ -175,6 +192,8 @@ namespace SiteTests
                 Assert.Equal("02/01/1990", s.InputValue("txtEditClientFecha"));
                 s.Click(F("btnGuardarCliente"), Fields("txtEditClientTelefono", "4999888"));
                 Assert.Equal("OK", s.Alert);
+                s.Click(F("btnGuardarCliente"), Fields("txtEditClientFecha", "no es fecha"));
+                Assert.Equal("Disculpe, ocurrio un error.", s.Alert);
             }
             var c = ApiGetByEmail("Client", client, Pass);
             Assert.Equal("4999888", (string)c["Telephone"]);

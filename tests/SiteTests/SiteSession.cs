@@ -263,6 +263,9 @@ namespace SiteTests
             return email;
         }
 
+        /// <summary>What the API's nginx logged of the requests it got (scripts/start-api.sh).</summary>
+        public static string ApiAccessLog() => System.IO.File.ReadAllText(System.IO.Path.Combine(RepoRoot(), "run", "api", "logs", "access.log"));
+
         static string RepoRoot()
         {
             var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);

@@ -159,7 +159,8 @@ namespace Vos_Podes.Pages
                 request.RequestFormat = RestSharp.DataFormat.Json;
 
                 var response = VarClientApi.Execute(request);
-                var content = GetContent<bool>(response);
+                // an unsuccessful answer (e.g. 401 with an empty body) is not read as a bool
+                var content = response.IsSuccessful && GetContent<bool>(response);
 
                 if (response.IsSuccessful & content)
                 {
@@ -273,7 +274,7 @@ namespace Vos_Podes.Pages
             var VarClientApi = new RestClient(UrlApi);
             var requestCategoryIVA = new RestRequest("CategoryIVA", Method.GET);
             LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
-            requestCategoryIVA.AddHeader("Authorization", "Bearer " + Usuario.Token);
+            requestCategoryIVA.AddHeader("Authorization", "Bearer " + Usuario?.Token);
 
             var responseCategoryIVA = VarClientApi.Execute(requestCategoryIVA);
             var CategoryIva = GetContent<List<CategoryIVAViewModel>>(responseCategoryIVA);
@@ -331,7 +332,7 @@ namespace Vos_Podes.Pages
 
             var request = new RestRequest("SubRubric", Method.GET);
             LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
-            request.AddHeader("Authorization", "Bearer " + Usuario.Token);
+            request.AddHeader("Authorization", "Bearer " + Usuario?.Token);
             request.AddParameter("id", Id);
             request.AddParameter("Rubric", "Rubrics");
 
@@ -356,7 +357,7 @@ namespace Vos_Podes.Pages
             var VarClientApi = new RestClient(UrlApi);
             var request = new RestRequest("Rubric", Method.GET);
             LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
-            request.AddHeader("Authorization", "Bearer " + Usuario.Token);
+            request.AddHeader("Authorization", "Bearer " + Usuario?.Token);
 
             var response = VarClientApi.Execute(request);
             var Rubrics = GetContent<List<RubricViewModel>>(response);
@@ -389,7 +390,7 @@ namespace Vos_Podes.Pages
         }
         private void SelectSubRubric()
         {
-            if (ddlSubrubroProfesional.DataSource != null)
+            if (ddlSubrubroProfesional.Items.Count > 0)
             {
                 int IdSubRubroProfessional = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
 
@@ -421,7 +422,7 @@ namespace Vos_Podes.Pages
 
         private void SelectCategoryIVa()
         {
-            if (ddlCondicionIVAProfesional.DataSource != null)
+            if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
                 int IdCategoryIVAPofessional = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
 
@@ -454,7 +455,7 @@ namespace Vos_Podes.Pages
 
         private void SelectLocality()
         {
-            if (ddlLocalidadProfesional.DataSource != null)
+            if (ddlLocalidadProfesional.Items.Count > 0)
             {
                 int IdLocality = Convert.ToInt32(ddlLocalidadProfesional.SelectedValue);
 

@@ -80,9 +80,8 @@ namespace Vos_Podes.Pages
 
                     var lsPago = GetContent<List<PaymentViewModel>>(responsePago);
 
-                    // A null list, from an empty body, throws here before IsSuccessful is checked;
-                    // an empty list leaves the grid unbound.
-                    if (lsPago.Count > 0 && responsePago.IsSuccessful)
+                    // A null list (an empty body) or an empty one leaves the grid unbound.
+                    if (lsPago != null && lsPago.Count > 0 && responsePago.IsSuccessful)
                     {
                         gvPagos.DataSource = null;
                         // Sorted on the client by Date, newest first, whatever order the API

@@ -76,9 +76,9 @@ namespace Vos_Podes.Pages
         /// </summary>
         private void SelectLocality()
         {
-            // Runs only if the list's values are whole numbers; a non-numeric value throws in
-            // Convert, and no try/catch surrounds it.
-            if (ddlLocalidad.SelectedValue != "-1")
+            // Runs only if the list has items (a failed or empty load leaves none) and its values
+            // are whole numbers.
+            if (ddlLocalidad.Items.Count > 0 && ddlLocalidad.SelectedValue != "-1")
             {
                 int localityId = Convert.ToInt32(ddlLocalidad.SelectedValue);
 
@@ -114,7 +114,7 @@ namespace Vos_Podes.Pages
         /// </summary>
         private void SelectSubRubric()
         {
-            if (ddlSubCategoria.SelectedValue != "-1")
+            if (ddlSubCategoria.Items.Count > 0 && ddlSubCategoria.SelectedValue != "-1")
             {
                 int subRubricId = Convert.ToInt32(ddlSubCategoria.SelectedValue);
 

@@ -192,11 +192,12 @@ namespace Vos_Podes.Pages
 
         /// <summary>
         /// "-1" is treated as "no locality chosen": in that case no request is made and the
-        /// previously stored filter locality stays in place.
+        /// previously stored filter locality stays in place. An empty list (a failed or empty
+        /// load) makes no request either.
         /// </summary>
         private void SelectLocalityFiltro()
         {
-            if (Localidad.SelectedValue != "-1")
+            if (Localidad.Items.Count > 0 && Localidad.SelectedValue != "-1")
             {
                 // Convert.ToInt32 throws on any value that is not numeric. This method has no
                 // catch, so the exception reaches the caller.
@@ -223,7 +224,7 @@ namespace Vos_Podes.Pages
         {
             // As with the locality filter, "-1" skips the lookup and keeps the earlier subrubric
             // filter.
-            if (ddlSubrubroProfesional.SelectedValue != "-1")
+            if (ddlSubrubroProfesional.Items.Count > 0 && ddlSubrubroProfesional.SelectedValue != "-1")
             {
                 int subrubricid = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
 
@@ -438,9 +439,8 @@ namespace Vos_Podes.Pages
         #region Seleccionar Locality
         private void SelectLocalityModal()
         {
-            // DataSource is not kept in view state, so this lookup runs only in a request where
-            // LoadLocalitiesModal has just bound the list.
-            if (ddlLocalidadModal.DataSource != null)
+            // The items, unlike DataSource, are kept across postbacks in view state.
+            if (ddlLocalidadModal.Items.Count > 0)
             {
                 int localityId = Convert.ToInt32(ddlLocalidadModal.SelectedValue);
 
@@ -464,9 +464,7 @@ namespace Vos_Podes.Pages
         #region Seleccionar subrubro
         private void SelectSubRubricModal()
         {
-            // The same rule applies here: the lookup runs only in a request where
-            // LoadSubRubricsModal bound the list.
-            if (ddlSubRubricModal.DataSource != null)
+            if (ddlSubRubricModal.Items.Count > 0)
             {
                 int subrubricId = Convert.ToInt32(ddlSubRubricModal.SelectedValue);
 
@@ -643,6 +641,7 @@ namespace Vos_Podes.Pages
         protected void ddlProvinciaModal_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadLocalitiesModal();
+            SelectLocalityModal();
         }
 
         protected void ddlLocalidadModal_SelectedIndexChanged(object sender, EventArgs e)
@@ -653,6 +652,7 @@ namespace Vos_Podes.Pages
         protected void ddlRubricModal_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadSubRubricsModal();
+            SelectSubRubricModal();
         }
 
         protected void ddlSubRubricModal_SelectedIndexChanged(object sender, EventArgs e)
