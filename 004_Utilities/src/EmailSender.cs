@@ -19,7 +19,7 @@ namespace Utilities
         internal static bool SmtpSsl => Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
 
         public static readonly String WelcomeClientEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
-        public static readonly String WelcomeProfessionalEmailTemplate = @"\EmailTemplates\WelcomeClient.html";
+        public static readonly String WelcomeProfessionalEmailTemplate = @"\EmailTemplates\WelcomeProfessional.html";
 
         public static string GetWelcomeClientEmail()
         {

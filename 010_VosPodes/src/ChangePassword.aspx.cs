@@ -94,6 +94,10 @@ namespace Vos_Podes
                         }
 
                     }
+                    else
+                    {
+                        MostrarMensaje("Disculpe, solo un profesional puede cambiar su contraseña.");
+                    }
                 }
                 else
                 {

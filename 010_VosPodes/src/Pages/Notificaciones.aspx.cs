@@ -64,9 +64,9 @@ namespace Vos_Podes.Pages
                 }
                 gvNotificaciones.DataBind();
             }
-            catch
+            catch (Exception ex)
             {
-                MostrarMensaje("Disculpe, ocurrio un error.");
+                MostrarMensaje("Disculpe, ocurrio un error. " + ex.Message);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Vos_Podes.Pages
         #region Methods
         private void MostrarMensaje(string Mensaje)
         {
-            string alerta = "<script type='text/javascript'>alert('" + Mensaje + "');</script>";
+            string alerta = "<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(Mensaje) + "');</script>";
             ScriptManager.RegisterStartupScript(this, typeof(Page), "alerta", alerta, false);
         }
         #endregion
