@@ -28,9 +28,9 @@ namespace Api_Web.Controllers
         {
             try
             {
-                var _clientViewModels = ContactLogic.Get();
+                var _contactViewModels = ContactLogic.Get();
                 Log.Debug("Get Contact");
-                return _clientViewModels;
+                return _contactViewModels;
             }
             catch (Exception e)
             {

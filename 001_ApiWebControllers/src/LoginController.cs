@@ -54,17 +54,16 @@ namespace Api_Web.Controllers
         public LoginViewModel Get(string email, string Password)
         {
             
-            LoginRequest log = new LoginRequest();
-            log.Username = email;
-            log.Password = Password;
+            LoginRequest request = new LoginRequest();
+            request.Username = email;
+            request.Password = Password;
             LogVM = new LoginViewModel();
             LogVM.Login = false;
             LogVM.Email = email;
-            var login = ValidarUsuarios(log);
-            if (login == true)
+            var login = ValidarUsuarios(request);
+            if (login)
             {
-                string JWT = TokenGenerator.GenerateTokenJwt(log.Username, LogVM.rol.Name, LogVM.Id);
-                LogVM.Token = JWT;
+                LogVM.Token = TokenGenerator.GenerateTokenJwt(request.Username, LogVM.rol.Name, LogVM.Id);
                 LogVM.Login = true;
                 return LogVM;
             }
@@ -74,7 +73,7 @@ namespace Api_Web.Controllers
             }
         }
 
-        public bool GET(string name, string from, string message)
+        public bool Get(string name, string from, string message)
         {
             try
             {
@@ -104,7 +103,7 @@ namespace Api_Web.Controllers
             var prof = ProfessionalLogic.GetByEmail(login.Username);
             if (prof != null)
             {
-                LogVM.Name = prof.Name.Split(Convert.ToChar(","))[1];
+                LogVM.Name = prof.Name.Split(',')[1];
                 prof.Passowrd = Decryptdata(prof.Passowrd);
                 if (prof.Passowrd == login.Password)
                 {
@@ -125,9 +124,9 @@ namespace Api_Web.Controllers
                 var cli = ClientLogic.GetByEmail(login.Username);
                 if (cli != null)
                 {
-                    LogVM.Name = cli.Name.Split(Convert.ToChar(","))[1];
-                    var passwords = Decryptdata(cli.Password);
-                    if (passwords == login.Password)
+                    LogVM.Name = cli.Name.Split(',')[1];
+                    var password = Decryptdata(cli.Password);
+                    if (password == login.Password)
                     {
                         LogVM.Id = cli.Id;
                         LogVM.Msg = "OK!";
@@ -153,10 +152,8 @@ namespace Api_Web.Controllers
         {
             try
             {
-                string decryptpwd = string.Empty;
                 byte[] encodedstring = Convert.FromBase64String(encryptpwd);
-                decryptpwd = Encoding.Unicode.GetString(encodedstring);
-                return decryptpwd;
+                return Encoding.Unicode.GetString(encodedstring);
             }
             catch (Exception)
             {

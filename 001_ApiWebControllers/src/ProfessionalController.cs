@@ -109,8 +109,7 @@ namespace Api_Web.Controllers
         {
             try
             {
-                var result = ProfessionalLogic.ChangePass(value);
-                if (result == true)
+                if (ProfessionalLogic.ChangePass(value))
                 {
                     Log.Info("Se cambio la contraseña: " + value.Email);
                     return true;

@@ -29,8 +29,7 @@ namespace Api_Web.Controllers
         [AllowAnonymous]
         public IEnumerable<RubricViewModel> Get()
         {
-            var response = RubricLogic.Get();
-            return response;
+            return RubricLogic.Get();
         }
 
         // search by id
@@ -58,7 +57,6 @@ namespace Api_Web.Controllers
         public void Put([FromBody]RubricViewModel rubric)
         {
             RubricLogic.Update(rubric);
-            return;
         }
 
         // delete

@@ -31,16 +31,14 @@ namespace Api_Web.Controllers
         [AllowAnonymous]
         public IEnumerable<SubRubricViewModel> Get()
         {
-            var response = SubRubricLogic.Get();
-            return response;
+            return SubRubricLogic.Get();
         }
 
         // search by id
         [AllowAnonymous]
         public SubRubricViewModel Get(int id)
         {
-            var response = SubRubricLogic.GetById(id);
-            return response;
+            return SubRubricLogic.GetById(id);
         }
         // Get subrubric for rubricId
         [AllowAnonymous]
@@ -74,7 +72,6 @@ namespace Api_Web.Controllers
         public void Put([FromBody]SubRubricViewModel subRubricViewModel)
         {
             SubRubricLogic.Update(subRubricViewModel);
-            return;
         }
 
         // Delete; the logic answers false when it did not delete

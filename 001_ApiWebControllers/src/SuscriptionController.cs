@@ -33,9 +33,9 @@ namespace Api_Web.Controllers
         {
             try
             {
-                IEnumerable<SuscriptionViewModel> profesional = SuscriptionLogic.Get();
+                IEnumerable<SuscriptionViewModel> suscriptions = SuscriptionLogic.Get();
                 Log.Debug("Get Professional");
-                return profesional;
+                return suscriptions;
             }
             catch (Exception ex)
             {
