@@ -37,16 +37,16 @@ namespace Data.Migrations
                 new Rubric { Name = "Construccion" }, new Rubric { Name = "Hogar" }, new Rubric { Name = "Tecnologia" });
             context.SaveChanges();
 
-            Children(context, "Buenos Aires", "La Plata", "Mar del Plata", "Bahia Blanca");
-            Children(context, "Cordoba", "Cordoba Capital", "Villa Maria", "Rio Cuarto");
-            Children(context, "Santa Fe", "Rosario", "Santa Fe Capital", "Rafaela");
+            Localities(context, "Buenos Aires", "La Plata", "Mar del Plata", "Bahia Blanca");
+            Localities(context, "Cordoba", "Cordoba Capital", "Villa Maria", "Rio Cuarto");
+            Localities(context, "Santa Fe", "Rosario", "Santa Fe Capital", "Rafaela");
             SubRubrics(context, "Construccion", "Albañil", "Electricista", "Plomero");
             SubRubrics(context, "Hogar", "Jardinero", "Pintor", "Cerrajero");
             SubRubrics(context, "Tecnologia", "Tecnico de PC", "Programador", "Tecnico de celulares");
             context.SaveChanges();
         }
 
-        private static void Children(VosPodesContext context, string province, params string[] localities)
+        private static void Localities(VosPodesContext context, string province, params string[] localities)
         {
             var id = context.Provinces.Single(x => x.Name == province).Id;
             context.Localities.AddOrUpdate(x => x.Name, localities.Select(x => new Locality { Name = x, IdProvince = id }).ToArray());
