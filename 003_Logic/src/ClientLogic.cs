@@ -35,7 +35,7 @@ namespace Logic
         /// </summary>
         public override IEnumerable<ClientViewModel> Get()
         {
-            IEnumerable<Client> locality;
+            IEnumerable<Client> clients;
 
             try
             {   
@@ -43,7 +43,7 @@ namespace Logic
                 {
                     // Where is deferred, so the filter may run when Mapper enumerates it, after
                     // the unit of work is disposed.
-                    locality = this.unitOfWork.Repository.Get().Where(x => x.State);
+                    clients = this.unitOfWork.Repository.Get().Where(x => x.State);
                 }   
             }   
             catch (Exception e) 
@@ -51,7 +51,7 @@ namespace Logic
                 Log.Error(e);
                 throw;
             }   
-            return Utilities.Mapper.Map<Client, ClientViewModel>(locality);
+            return Utilities.Mapper.Map<Client, ClientViewModel>(clients);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Logic
         /// </summary>
         public ViewModels.ViewModels.ClientViewModel GetByEmail(string email)
         {
-            Client locality;
+            Client client;
 
             try
             {
@@ -68,7 +68,7 @@ namespace Logic
                 {
                     // Exact, case-sensitive comparison, unlike the trimmed upper-case check in
                     // Add.
-                    locality = unitOfWork.Repository.Get(null, null, "Locality, Role").FirstOrDefault(x => x.Email == email);
+                    client = unitOfWork.Repository.Get(null, null, "Locality, Role").FirstOrDefault(x => x.Email == email);
                 }
 
                 Log.Debug("Recupero Client por email: ");
@@ -78,7 +78,7 @@ namespace Logic
                 Log.Error("Error al Recuperar Cliente por correo", e);
                 throw;
             }
-            return Utilities.Mapper.Map<Client, ClientViewModel>(locality);
+            return Utilities.Mapper.Map<Client, ClientViewModel>(client);
         }
 
         /// <summary>
@@ -92,17 +92,17 @@ namespace Logic
                 using (this.unitOfWork)
                 {   
                     viewModel.State = true;
-                    var entities = Utilities.Mapper.Map<ClientViewModel, Client>(viewModel);          
-                    var locality = unitOfWork.Repository.Get();
-                    if (!locality.Any(x => x.Email.ToUpper().Trim() == viewModel.Email.ToUpper().Trim()))
+                    var entity = Utilities.Mapper.Map<ClientViewModel, Client>(viewModel);          
+                    var clients = unitOfWork.Repository.Get();
+                    if (!clients.Any(x => x.Email.ToUpper().Trim() == viewModel.Email.ToUpper().Trim()))
                     {
-                        entities.idRole = (int)Enums.TipoUsuario.Client;
-                        entities = unitOfWork.Repository.Add(entities);
+                        entity.idRole = (int)Enums.TipoUsuario.Client;
+                        entity = unitOfWork.Repository.Add(entity);
                         unitOfWork.Save();
                         // The email is sent only after Save succeeds. If sending throws, the
                         // client stays saved but the caller receives the exception.
-                        EmailSender.SendEmailWithImage(entities.Email);
-                        return Utilities.Mapper.Map<Client, ClientViewModel>(entities);
+                        EmailSender.SendEmailWithImage(entity.Email);
+                        return Utilities.Mapper.Map<Client, ClientViewModel>(entity);
                     }                
                     Log.Debug("El cliente ya se encuentra en la Base de Datos!: Metodo Add " + viewModel.Email);
                     // This is caught below, logged, and rethrown to the caller.
@@ -122,16 +122,16 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var locality = unitOfWork.Repository.Get();
+                    var clients = unitOfWork.Repository.Get();
                     // Checks existence over the whole set before loading by id. Soft-deleted
                     // clients can still be updated.
-                    if (locality.Any(x => x.Id == viewModel.Id))
+                    if (clients.Any(x => x.Id == viewModel.Id))
                     {
-                        var entities = unitOfWork.Repository.GetById(viewModel.Id);
-                        var newEntities = Utilities.Mapper.Map<ClientViewModel, Client>(viewModel);
-                        Update(entities, newEntities);
+                        var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                        var newValues = Utilities.Mapper.Map<ClientViewModel, Client>(viewModel);
+                        Update(entity, newValues);
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Client, ClientViewModel>(entities);
+                        return Utilities.Mapper.Map<Client, ClientViewModel>(entity);
                     }
                     Log.Debug("El cliente ya se encuentra en la Base de Datos!: Metodo update " + viewModel.Email);
                     throw new BusinessException("El cliente no se encuentra en la Base de Datos!");
@@ -169,10 +169,10 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var profesional = unitOfWork.Repository.GetById(id);
-                    if (profesional != null)
+                    var client = unitOfWork.Repository.GetById(id);
+                    if (client != null)
                     {
-                        profesional.State = false;
+                        client.State = false;
                         unitOfWork.Save();
                     }
                     else

@@ -28,13 +28,13 @@ namespace Logic
 
         public override IEnumerable<CommentViewModel> Get()
         {
-            IEnumerable<Comentario> locality;
+            IEnumerable<Comentario> comments;
 
             try
             {
                 using (this.unitOfWork)
                 {
-                    locality = this.unitOfWork.Repository.Get();
+                    comments = this.unitOfWork.Repository.Get();
                 }
             }
             catch (Exception e)
@@ -42,7 +42,7 @@ namespace Logic
                 Log.Error(e);
                 throw;
             }
-            return Utilities.Mapper.Map<Comentario, CommentViewModel>(locality);
+            return Utilities.Mapper.Map<Comentario, CommentViewModel>(comments);
         }
 
 
@@ -53,15 +53,12 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var entities = Utilities.Mapper.Map<CommentViewModel, Comentario>(viewModel);
-                    // The value is never used, and Add stores the comment with no check against
-                    // existing rows.
-                    var locality = unitOfWork.Repository.Get();
-
-                    entities = unitOfWork.Repository.Add(entities);
+                    var entity = Utilities.Mapper.Map<CommentViewModel, Comentario>(viewModel);
+                    // Add stores the comment with no check against existing rows.
+                    entity = unitOfWork.Repository.Add(entity);
                     unitOfWork.Save();
                     
-                    return Utilities.Mapper.Map<Comentario, CommentViewModel>(entities);
+                    return Utilities.Mapper.Map<Comentario, CommentViewModel>(entity);
                 }
             }
             catch (Exception e)
@@ -81,14 +78,14 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var locality = unitOfWork.Repository.Get();
-                    if (locality.Any(x => x.Id == viewModel.Id))
+                    var comments = unitOfWork.Repository.Get();
+                    if (comments.Any(x => x.Id == viewModel.Id))
                     {
-                        var entities = unitOfWork.Repository.GetById(viewModel.Id);
-                        var newEntities = Utilities.Mapper.Map<CommentViewModel, Comentario>(viewModel);
-                        Update(entities, newEntities);
+                        var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                        var newValues = Utilities.Mapper.Map<CommentViewModel, Comentario>(viewModel);
+                        Update(entity, newValues);
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Comentario, CommentViewModel>(entities);
+                        return Utilities.Mapper.Map<Comentario, CommentViewModel>(entity);
                     }
                     Log.Debug("El Comentarioe ya se encuentra en la Base de Datos!: Metodo update " + viewModel.Id);
                     throw new Utilities.BusinessException("El Comentarioe no se encuentra en la Base de Datos!");
@@ -121,7 +118,7 @@ namespace Logic
                 if (entidad != null)
                 {
                     // The result of Delete is ignored; true is returned once Save completes.
-                    var ok = unitOfWork.Repository.Delete(id);
+                    unitOfWork.Repository.Delete(id);
                     unitOfWork.Save();
                     return true;
                 }

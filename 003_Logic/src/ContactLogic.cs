@@ -98,7 +98,7 @@ namespace Logic
         }
 
         /// <summary>
-        /// Counts contacts addressed to the professional with EstadoContacto equal to 1. Any
+        /// Counts contacts addressed to the professional with EstadoContacto Enviado. Any
         /// failure yields 0 rather than an exception, so an error looks the same as having no
         /// notifications.
         /// </summary>
@@ -109,8 +109,8 @@ namespace Logic
             // methods on the same instance.
             try
             {
-                var contact = unitOfWork.Repository.Get(x => x.ToIdProfessional == IdProfessional);
-                count = contact.Where(x => x.EstadoContacto == 1).Count();
+                var contacts = unitOfWork.Repository.Get(x => x.ToIdProfessional == IdProfessional);
+                count = contacts.Where(x => x.EstadoContacto == (int)Utilities.Enums.EstadoContacto.Enviado).Count();
             }
             catch (Exception e)
             {
@@ -127,18 +127,18 @@ namespace Logic
             {   
                 using (this.unitOfWork)
                 {   
-                    var entities = Utilities.Mapper.Map<ContactViewModel, Contact>(viewModel);
-                    var locality = unitOfWork.Repository.Get();
+                    var entity = Utilities.Mapper.Map<ContactViewModel, Contact>(viewModel);
+                    var contacts = unitOfWork.Repository.Get();
                     // One contact is allowed per sender pair and target professional. The check
                     // uses the incoming values, and nulls compare equal to nulls.
-                    if (!locality.Any(x => x.FromIdClient == viewModel.FromIdClient && x.FromIdProfessional == viewModel.FromIdProfessional && x.ToIdProfessional == viewModel.ToIdProfessional))
+                    if (!contacts.Any(x => x.FromIdClient == viewModel.FromIdClient && x.FromIdProfessional == viewModel.FromIdProfessional && x.ToIdProfessional == viewModel.ToIdProfessional))
                     {
-                        entities = unitOfWork.Repository.Add(entities);
+                        entity = unitOfWork.Repository.Add(entity);
                         unitOfWork.Save();
                         // The professional is notified only after Save succeeds, using the sender
                         // name and target email carried on the mapped entity.
-                        Utilities.EmailSender.SendEmailNuevoContacto(entities.EmailProfessional, entities.NombreCliente);
-                        return Utilities.Mapper.Map<Contact, ContactViewModel>(entities);
+                        Utilities.EmailSender.SendEmailNuevoContacto(entity.EmailProfessional, entity.NombreCliente);
+                        return Utilities.Mapper.Map<Contact, ContactViewModel>(entity);
                     }
                     Log.Debug("El Contacto ya se encuentra en la Base de Datos!: Metodo Add ");
                     throw new Utilities.BusinessException("El Contacto ya se encuentra en la Base de Datos!");
@@ -160,14 +160,14 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var locality = unitOfWork.Repository.Get();
-                    if (locality.Any(x => x.Id == viewModel.Id))
+                    var contacts = unitOfWork.Repository.Get();
+                    if (contacts.Any(x => x.Id == viewModel.Id))
                     {
-                        var entities = unitOfWork.Repository.GetById(viewModel.Id);
-                        var newEntities = Utilities.Mapper.Map<ContactViewModel, Contact>(viewModel);
-                        entities.EstadoContacto = newEntities.EstadoContacto;
+                        var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                        var newValues = Utilities.Mapper.Map<ContactViewModel, Contact>(viewModel);
+                        entity.EstadoContacto = newValues.EstadoContacto;
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Contact, ContactViewModel>(entities);
+                        return Utilities.Mapper.Map<Contact, ContactViewModel>(entity);
                     }
                     Log.Debug("El Contacto no se encuentra en la Base de Datos!: Metodo update ");
                     throw new Utilities.BusinessException("El Contacte no se encuentra en la Base de Datos!");

@@ -36,17 +36,17 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var entities = Utilities.Mapper.Map<PaymentViewModel, Payment>(viewModel);
+                    var entity = Utilities.Mapper.Map<PaymentViewModel, Payment>(viewModel);
 
                     // The server's local time is stamped, replacing any date the caller supplied.
-                    entities.Date = DateTime.Now;
+                    entity.Date = DateTime.Now;
 
-                    entities = unitOfWork.Repository.Add(entities);
+                    entity = unitOfWork.Repository.Add(entity);
                     unitOfWork.Save();
 
-                    Log.Info("Se registro el pago del profesional: "+ entities.idProfessional );
+                    Log.Info("Se registro el pago del profesional: "+ entity.idProfessional );
 
-                    return Utilities.Mapper.Map<Payment, PaymentViewModel>(entities);
+                    return Utilities.Mapper.Map<Payment, PaymentViewModel>(entity);
 
                 }
             }
@@ -86,7 +86,7 @@ namespace Logic
         /// </summary>
         public override PaymentViewModel GetById(int id)
         {
-            Payment entities;
+            Payment entity;
 
             try
             {
@@ -94,7 +94,7 @@ namespace Logic
                 {
                     // Filters the full set in memory instead of using GetById, after loading every
                     // payment.
-                    entities = unitOfWork.Repository.Get().FirstOrDefault(x => x.Id == id);
+                    entity = unitOfWork.Repository.Get().FirstOrDefault(x => x.Id == id);
                 }
                 Log.Debug("Recupero Payment: " + id);
             }
@@ -103,7 +103,7 @@ namespace Logic
                 Log.Error("Error al GetById Payment", e);
                 return null;
             }
-            return Utilities.Mapper.Map<Payment, PaymentViewModel>(entities);
+            return Utilities.Mapper.Map<Payment, PaymentViewModel>(entity);
         }
 
 

@@ -192,15 +192,15 @@ namespace Logic
                 using (this.unitOfWork)
                 {
                     viewModel.IsActive = true;
-                    var entities = Utilities.Mapper.Map<ProfessionalViewModel, Professional>(viewModel);
+                    var entity = Utilities.Mapper.Map<ProfessionalViewModel, Professional>(viewModel);
                     var profesionales = unitOfWork.Repository.Get();
                     if (!profesionales.Any(x => x.Email.ToUpper().Trim() == viewModel.Email.ToUpper().Trim()))
                     {
-                        entities.idRole = (int)Enums.TipoUsuario.Professional;
-                        entities.Registereddate = DateTime.Now;
-                        entities = unitOfWork.Repository.Add(entities);
+                        entity.idRole = (int)Enums.TipoUsuario.Professional;
+                        entity.Registereddate = DateTime.Now;
+                        entity = unitOfWork.Repository.Add(entity);
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Professional, ProfessionalViewModel>(entities);
+                        return Utilities.Mapper.Map<Professional, ProfessionalViewModel>(entity);
                     }
                     Log.Debug("El profesional ya se encuentra en la Base de Datos!: Metodo Add " + viewModel.Email);
                     throw new BusinessException("El profesional ya se encuentra en la Base de Datos!");
@@ -219,13 +219,13 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var entities = unitOfWork.Repository.GetById(viewModel.Id);
-                    if (entities != null)
+                    var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                    if (entity != null)
                     {
-                        var newEntities = Utilities.Mapper.Map<ProfessionalViewModel, Professional>(viewModel);
-                        Update(entities, newEntities);
+                        var newValues = Utilities.Mapper.Map<ProfessionalViewModel, Professional>(viewModel);
+                        Update(entity, newValues);
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Professional, ProfessionalViewModel>(entities);
+                        return Utilities.Mapper.Map<Professional, ProfessionalViewModel>(entity);
                     }
                     Log.Debug("El profesional no se encuentra en la Base de Datos!: Metodo update " + viewModel.Email);
                     throw new BusinessException("El profesional no se encuentra en la Base de Datos!");

@@ -97,12 +97,12 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var entities = Utilities.Mapper.Map<PublishViewModel, Publish>(viewModel);
-                    entities.DateCreate = DateTime.Now;
-                    entities = unitOfWork.Repository.Add(entities);
+                    var entity = Utilities.Mapper.Map<PublishViewModel, Publish>(viewModel);
+                    entity.DateCreate = DateTime.Now;
+                    entity = unitOfWork.Repository.Add(entity);
                     unitOfWork.Save();
-                    Log.Info("Se registro la publicacion del profesional: " + entities.idProfessional);
-                    return Utilities.Mapper.Map<Publish, PublishViewModel>(entities);
+                    Log.Info("Se registro la publicacion del profesional: " + entity.idProfessional);
+                    return Utilities.Mapper.Map<Publish, PublishViewModel>(entity);
                 }
             }
             catch (Exception e)
@@ -118,13 +118,13 @@ namespace Logic
             {
                 using (this.unitOfWork)
                 {
-                    var entities = unitOfWork.Repository.GetById(viewModel.Id);
-                    if (entities != null)
+                    var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                    if (entity != null)
                     {
-                        var newEntities = Utilities.Mapper.Map<PublishViewModel, Publish>(viewModel);
-                        Update(entities, newEntities);
+                        var newValues = Utilities.Mapper.Map<PublishViewModel, Publish>(viewModel);
+                        Update(entity, newValues);
                         unitOfWork.Save();
-                        return Utilities.Mapper.Map<Publish, PublishViewModel>(entities);
+                        return Utilities.Mapper.Map<Publish, PublishViewModel>(entity);
                     }
                     throw new BusinessException("La publicacion no se encuentra en la Base de Datos!");
                 }

@@ -78,7 +78,7 @@ namespace Logic
                         }
                         else
                         {
-                            var result = unitOfWork.Repository.Delete(ID);
+                            unitOfWork.Repository.Delete(ID);
                             unitOfWork.Save();
                             return true;
                         }
@@ -102,15 +102,15 @@ namespace Logic
         /// </summary>
         public IEnumerable<RubricViewModel> Add(IEnumerable<RubricViewModel> list)
         {
-            List<Rubric> returnList = new List<Rubric>();
-            List<Rubric> c = new List<Rubric>();
+            List<Rubric> rubrics;
+            List<Rubric> added = new List<Rubric>();
             using (unitOfWork)
             {
-                returnList = Mapper.Map<RubricViewModel, Rubric>(list).ToList();
-                returnList.ForEach(x => c.Add(unitOfWork.Repository.Add(x)));
+                rubrics = Mapper.Map<RubricViewModel, Rubric>(list).ToList();
+                rubrics.ForEach(x => added.Add(unitOfWork.Repository.Add(x)));
                 unitOfWork.Save();
             }
-            return Mapper.Map<Rubric, RubricViewModel>(c);
+            return Mapper.Map<Rubric, RubricViewModel>(added);
         }
         /// <summary>
         /// Only an existing Id can be updated, and not to a name another rubric has (compared as in
@@ -129,11 +129,11 @@ namespace Logic
                     {
                         throw new BusinessException("El Feriado, ya se encuentra en la Base de Datos!");
                     }
-                    var feriado = unitOfWork.Repository.GetById(viewModel.Id);
-                    var feriadoNew = Mapper.Map<RubricViewModel, Rubric>(viewModel);
-                    Update(feriado, feriadoNew);
+                    var rubric = unitOfWork.Repository.GetById(viewModel.Id);
+                    var rubricNew = Mapper.Map<RubricViewModel, Rubric>(viewModel);
+                    Update(rubric, rubricNew);
                     unitOfWork.Save();
-                    result = Mapper.Map<Rubric, RubricViewModel>(feriado);
+                    result = Mapper.Map<Rubric, RubricViewModel>(rubric);
                 }
                 else
                 {

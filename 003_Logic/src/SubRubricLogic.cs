@@ -73,10 +73,10 @@ namespace Logic
             {
                 using (unitOfWork)
                 {
-                    var result = unitOfWork.Repository.Get().FirstOrDefault(x => x.Id == ID);
-                    if (result != null)
+                    var subrubric = unitOfWork.Repository.Get().FirstOrDefault(x => x.Id == ID);
+                    if (subrubric != null)
                     {
-                        var deleted = unitOfWork.Repository.Delete(ID);
+                        unitOfWork.Repository.Delete(ID);
                         unitOfWork.Save();
                         return true;
                     }
@@ -115,8 +115,7 @@ namespace Logic
                 Log.Error("GetSubRubricForRubricId", ex);
                 throw;
             }
-            var resultMapper = Mapper.Map<SubRubric, SubRubricViewModel>(result);
-            return resultMapper;
+            return Mapper.Map<SubRubric, SubRubricViewModel>(result);
         }
         public override IEnumerable<SubRubricViewModel> Get()
         {
@@ -136,8 +135,7 @@ namespace Logic
                 Log.Error("GetSubRubric", ex);
                 throw;
             }
-            var resultMapper = Mapper.Map<SubRubric, SubRubricViewModel>(result);
-            return resultMapper;
+            return Mapper.Map<SubRubric, SubRubricViewModel>(result);
         }
         /// <summary>
         /// An unknown Id raises a BusinessException instead of returning null.

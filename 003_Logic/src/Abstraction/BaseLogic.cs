@@ -111,13 +111,13 @@ namespace Logic.Abstraction
             // There is no existence check here; overrides add one and throw for an unknown Id.
             using (unitOfWork)
             {
-                var contactDb = unitOfWork.Repository.GetById(viewModel.Id);
-                var contactNew = Mapper.Map<TViewModel, TEntity>(viewModel);
+                var entity = unitOfWork.Repository.GetById(viewModel.Id);
+                var newValues = Mapper.Map<TViewModel, TEntity>(viewModel);
                 // Field copying is delegated to the virtual Update so each entity can pick which
                 // columns change.
-                Update(contactDb, contactNew);
+                Update(entity, newValues);
                 unitOfWork.Save();
-                return Mapper.Map<TEntity, TViewModel>(contactDb);
+                return Mapper.Map<TEntity, TViewModel>(entity);
             }
         }
 
