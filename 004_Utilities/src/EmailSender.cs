@@ -104,19 +104,18 @@ namespace Utilities
 
         public static bool SendEmailWithImage(string mail)
         {
-            MailMessage mail2 = new MailMessage();
-            mail2.IsBodyHtml = true;
+            MailMessage message = new MailMessage();
+            message.IsBodyHtml = true;
             // An empty (not null) body: Mono's SmtpClient otherwise sends the single view alone,
             // without its linked image.
-            mail2.Body = string.Empty;
+            message.Body = string.Empty;
             // The image ships with the application, under its root (AppDomain base directory).
             LinkedResource inline = new LinkedResource(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EmailTemplates", "Images", "imagenmail.jpeg"));
             inline.ContentId = Guid.NewGuid().ToString();
-            string bodyText;
-            bodyText = "<img src='cid:" + inline.ContentId + "'" + " style='width: 800px;height: 650px;'" + "/>";
+            string bodyText = "<img src='cid:" + inline.ContentId + "'" + " style='width: 800px;height: 650px;'" + "/>";
             AlternateView view = AlternateView.CreateAlternateViewFromString(bodyText, null, "text/html");
             view.LinkedResources.Add(inline);
-            mail2.AlternateViews.Add(view);
+            message.AlternateViews.Add(view);
 
             var MailServer = new SmtpClient();
             MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
@@ -130,14 +129,14 @@ namespace Utilities
             MailServer.Credentials = credential;
             MailServer.EnableSsl = SmtpSsl;
             MailServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-            mail2.From = new MailAddress(emiter);
+            message.From = new MailAddress(emiter);
 
-            mail2.To.Add(new MailAddress(mail));
-            mail2.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
-            using (mail2)
+            message.To.Add(new MailAddress(mail));
+            message.Subject = "Bienvenido a Vos Podes, gracias por confiar en nosotros!";
+            using (message)
             using (MailServer)
             {
-                MailServer.Send(mail2);
+                MailServer.Send(message);
             }
             return true;
         }

@@ -32,15 +32,15 @@ namespace Utilities
                 correo.BodyEncoding = System.Text.Encoding.UTF8;
                 correo.IsBodyHtml = false;
                 
-                System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
-                smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = EmailSender.SmtpPort;
-                smpt.Host = EmailSender.SmtpHost;
-                smpt.EnableSsl = EmailSender.SmtpSsl;
+                System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
+                smtp.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
+                smtp.Port = EmailSender.SmtpPort;
+                smtp.Host = EmailSender.SmtpHost;
+                smtp.EnableSsl = EmailSender.SmtpSsl;
 
                 try
                 {
-                    smpt.Send(correo);
+                    smtp.Send(correo);
                 }
                 catch (System.Net.Mail.SmtpException ex)
                 {
@@ -50,7 +50,7 @@ namespace Utilities
                 finally
                 {
                     correo.Dispose();
-                    smpt.Dispose();
+                    smtp.Dispose();
                 }
 
                 Log.Info("Correo enviado a " + mail);
@@ -81,15 +81,15 @@ namespace Utilities
                 correo.BodyEncoding = System.Text.Encoding.UTF8;
                 correo.IsBodyHtml = false;
 
-                System.Net.Mail.SmtpClient smpt = new System.Net.Mail.SmtpClient();
-                smpt.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
-                smpt.Port = EmailSender.SmtpPort;
-                smpt.Host = EmailSender.SmtpHost;
-                smpt.EnableSsl = EmailSender.SmtpSsl;
+                System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
+                smtp.Credentials = new System.Net.NetworkCredential(MyEmail, MyPass);
+                smtp.Port = EmailSender.SmtpPort;
+                smtp.Host = EmailSender.SmtpHost;
+                smtp.EnableSsl = EmailSender.SmtpSsl;
 
                 try
                 {
-                    smpt.Send(correo);
+                    smtp.Send(correo);
                 }
                 catch (System.Net.Mail.SmtpException ex)
                 {
@@ -99,7 +99,7 @@ namespace Utilities
                 finally
                 {
                     correo.Dispose();
-                    smpt.Dispose();
+                    smtp.Dispose();
                 }
 
                 Log.Info("Correo enviado a " + mail);
@@ -127,9 +127,9 @@ namespace Utilities
                 SmtpClient smtpc = new SmtpClient(smtp);
                 smtpc.Port = puerto;
                 NetworkCredential cred = new NetworkCredential(usuario, passEmisor);
-                smtpc.UseDefaultCredentials = Convert.ToBoolean(CredXdefault);
+                smtpc.UseDefaultCredentials = CredXdefault;
                 smtpc.Credentials = cred;
-                smtpc.EnableSsl = Convert.ToBoolean(ssl);
+                smtpc.EnableSsl = ssl;
                 using (correo)
                 using (smtpc)
                 {
