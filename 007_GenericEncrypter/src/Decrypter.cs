@@ -30,11 +30,9 @@ namespace GenericEncrypter
 
         public static string DecryptTokenFromWS16K(string token)
         {
-            string decrypted = string.Empty;
             // to decode base 64
             byte[] encrypted = System.Convert.FromBase64String(token);
-            decrypted = DecrypterKey16.DecryptStringFromBytes(encrypted);
-            return decrypted;
+            return DecrypterKey16.DecryptStringFromBytes(encrypted);
         }
 
         private static string DecryptStringFromBytes(byte[] cipherText)

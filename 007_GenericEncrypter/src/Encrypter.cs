@@ -30,20 +30,17 @@ namespace GenericEncrypter
 
         public static String GenerateTFormToken(Dictionary<string, string> dictionary)
         {
-            String token = String.Empty;
             String qs = String.Empty;
 
-            String tokenUde = String.Empty;
             foreach (KeyValuePair<string, string> kvp in dictionary)
             {
                 qs += kvp.Key + ":=" + kvp.Value + "|";
             }
             qs = qs.Substring(0, qs.Length - 1);
 
-            token = GenerateTokenForUrl(qs);
+            String token = GenerateTokenForUrl(qs);
 
-            tokenUde = String.Format(GlobalConstants.TFORM_UDE_FORMAT, token);
-            return tokenUde;
+            return String.Format(GlobalConstants.TFORM_UDE_FORMAT, token);
         }
 
         private static string Encrypt(string plainText)

@@ -10,7 +10,7 @@ namespace GenericEncrypter
         private static string SEED_KEY_16 = "REPLACE_16_CHARS";
         private static System.Text.Encoding ENCODING = Encoding.UTF8;
 
-        static internal string ALGORITH_NAME = (typeof(Rijndael)).Name;
+        static internal string ALGORITHM_NAME = (typeof(Rijndael)).Name;
         static internal int BLOCK_SIZE = 256;
         static internal int KEY_SIZE = 256;
         static internal CipherMode CIPHER_MODE = CipherMode.ECB;
