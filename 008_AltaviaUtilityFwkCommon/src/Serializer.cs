@@ -17,8 +17,7 @@ namespace Altavia.Utility.Fwk.Common
                 XmlSerializer xs = new XmlSerializer(clase.GetType());
                 XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.Unicode);
                 xs.Serialize(xmlTextWriter, clase);
-                memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-                return Utf8ByteArrayToString(memoryStream.ToArray());
+                return UnicodeByteArrayToString(memoryStream.ToArray());
             }
             catch (Exception)
             {
@@ -29,7 +28,7 @@ namespace Altavia.Utility.Fwk.Common
 
 
 
-        private static string Utf8ByteArrayToString(Byte[] characters)
+        private static string UnicodeByteArrayToString(Byte[] characters)
         {
             // The bytes are decoded as UTF-16 to match the writer's Encoding.Unicode; any other
             // decoding would garble the text.
