@@ -171,9 +171,7 @@ namespace Altavia.Utility.Fwk.Common.Security
 			var cipherTextBytes = memoryStream.ToArray();
 			memoryStream.Close();
 			cryptoStream.Close();
-			var cipherText = Convert.ToBase64String(cipherTextBytes);
-
-			return cipherText;
+			return Convert.ToBase64String(cipherTextBytes);
 		}
 
 		/// <summary>
@@ -219,9 +217,7 @@ namespace Altavia.Utility.Fwk.Common.Security
 			var decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
 			memoryStream.Close();
 			cryptoStream.Close();
-			var plainText = Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
-
-			return plainText;
+			return Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
 		}
 		#endregion
 	}
