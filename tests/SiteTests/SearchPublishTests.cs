@@ -114,13 +114,13 @@ namespace SiteTests
             RegisterClient(cli, Pass);
             using (var s = LoggedIn(cli))
             {
-                s.Get("Pages/Piblicacion.aspx");
+                s.Get("Pages/Publicacion.aspx");
                 Assert.Contains("ctl00_MainContent_gvPublicaciones", s.Html);
                 Assert.DoesNotContain("ctl00_MainContent_imgnew", s.Html);
             }
             using (var s = LoggedIn(pro))
             {
-                s.Get("Pages/Piblicacion.aspx");
+                s.Get("Pages/Publicacion.aspx");
                 Assert.Contains("ctl00_MainContent_imgnew", s.Html);
                 // published in the province's second locality, chosen in the form
                 var second = s.Options("ddlLocalidadModal")[1].Key;

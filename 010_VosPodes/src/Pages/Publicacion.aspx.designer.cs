@@ -1,6 +1,6 @@
 namespace Vos_Podes.Pages
 {
-    public partial class Piblicacion
+    public partial class Publicacion
     {
         protected global::System.Web.UI.HtmlControls.HtmlImage imgnew;
 

@@ -1,4 +1,4 @@
-<%@ Page Title="Publicaciones" Language="C#" MasterPageFile="~/Front_End/Site.Master" AutoEventWireup="true" CodeBehind="Piblicacion.aspx.cs" Inherits="Vos_Podes.Pages.Piblicacion" %>
+<%@ Page Title="Publicaciones" Language="C#" MasterPageFile="~/Front_End/Site.Master" AutoEventWireup="true" CodeBehind="Publicacion.aspx.cs" Inherits="Vos_Podes.Pages.Publicacion" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <h2>Publicaciones</h2>
     <img id="imgnew" runat="server" alt="+ Nueva publicación" title="Nueva publicación" style="cursor:pointer" onclick="ShowPopup();" />

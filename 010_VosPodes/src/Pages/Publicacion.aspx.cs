@@ -10,7 +10,7 @@ using System.Web.Configuration;
 
 namespace Vos_Podes.Pages
 {
-    public partial class Piblicacion : System.Web.UI.Page
+    public partial class Publicacion : System.Web.UI.Page
     {
         /// <summary>
         /// Read once per page instance from the UrlApi app setting; every REST call on this page is
