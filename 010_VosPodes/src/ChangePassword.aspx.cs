@@ -64,9 +64,9 @@ namespace Vos_Podes
                                     request2.AddParameter("application/json; charset=utf-8", res, ParameterType.RequestBody);
                                     request2.RequestFormat = DataFormat.Json;
                                     IRestResponse response2 = client2.Execute(request2);
-                                    var tutu = GetContent<bool>(response2);
+                                    var changed = GetContent<bool>(response2);
 
-                                    if ((response2.IsSuccessful)&(tutu==true))
+                                    if ((response2.IsSuccessful)&(changed==true))
                                     {
                                         MostrarMensaje("La contraseña se ha cambiado exitosamente");
                                      

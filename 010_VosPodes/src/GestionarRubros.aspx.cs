@@ -22,7 +22,7 @@ namespace Vos_Podes
             if (!Page.IsPostBack)
             {
                 CargarDatos();
-                OcultarSubRubros(false);
+                VerNuevo(false);
             }
             else
             {
@@ -36,7 +36,7 @@ namespace Vos_Podes
             return JsonConvert.DeserializeObject<T>(content);
         }
 
-        private void OcultarSubRubros(Boolean visto)
+        private void VerNuevo(Boolean visto)
         {
             this.txtNombre.Visible = visto;
             this.txtNuevo.Visible = visto;
@@ -80,7 +80,7 @@ namespace Vos_Podes
             btnGuardar.Text = "Guardar";
             this.txtNuevo.Text = "Nuevo";
             this.txtNombre.Enabled = true;
-            OcultarSubRubros(true);
+            VerNuevo(true);
         }
 
         protected void btnGuardar_Click(object sender, EventArgs e)
@@ -109,7 +109,7 @@ namespace Vos_Podes
                         {
                             MostrarMensaje("Agregado correctamente");
 
-                            OcultarSubRubros(false);
+                            VerNuevo(false);
 
                             CargarRubros();
                         }
@@ -144,7 +144,7 @@ namespace Vos_Podes
                     {
                         MostrarMensaje("Modificado correctamente");
 
-                        OcultarSubRubros(false);
+                        VerNuevo(false);
 
                         CargarRubros();
                     }
@@ -165,8 +165,8 @@ namespace Vos_Podes
         {
             try
             {
-                int id = Convert.ToInt32(e.CommandArgument);
-                string index = gvRubros.DataKeys[id].Value.ToString();
+                int index = Convert.ToInt32(e.CommandArgument);
+                string id = gvRubros.DataKeys[index].Value.ToString();
             
                 var client = new RestClient(UrlApi);
                 //Si el usuario quiere editar el rubro
@@ -174,7 +174,7 @@ namespace Vos_Podes
                 {
                     txtNuevo.Text = "Modificar";
                     var request = new RestRequest("Rubric", Method.GET);
-                    request.AddParameter("id", index);
+                    request.AddParameter("id", id);
                     IRestResponse response = client.Execute(request);
                     RubricViewModel rubricviewmodel = GetContent<RubricViewModel>(response);
 
@@ -186,7 +186,7 @@ namespace Vos_Podes
 
                     btnGuardar.Text = "Modificar";
 
-                    OcultarSubRubros(true);
+                    VerNuevo(true);
 
                 }
                 else if (e.CommandName == "DeleteRubro")
@@ -194,7 +194,7 @@ namespace Vos_Podes
 
                     var request = new RestRequest("Rubric", Method.DELETE);
                     request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
-                    request.AddParameter("id", index);
+                    request.AddParameter("id", id);
                     IRestResponse response = client.Execute(request);
                     bool deleteRubro = GetContent<bool>(response);
 
@@ -229,7 +229,7 @@ namespace Vos_Podes
 
         protected void btnCancelar_Click(object sender, EventArgs e)
         {
-            OcultarSubRubros(false);
+            VerNuevo(false);
             this.txtNombre.Text = "";
         }
 

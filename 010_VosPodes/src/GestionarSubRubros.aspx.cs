@@ -146,14 +146,14 @@ namespace Vos_Podes
             try
             {
 
-                int index = Convert.ToInt32(gvSubRubros.DataKeys[Convert.ToInt32(e.CommandArgument)].Value);
+                int id = Convert.ToInt32(gvSubRubros.DataKeys[Convert.ToInt32(e.CommandArgument)].Value);
                 if (e.CommandName == "DeleteSubRubro")
                 {
                     var client = new RestClient(UrlApi);
 
                     var request = new RestRequest("SubRubric", Method.DELETE);
                     request.AddHeader("Authorization", "Bearer " + ((LoginViewModel)Session["LoginViewModel"]).Token);
-                    request.AddParameter("id", index);
+                    request.AddParameter("id", id);
 
                     IRestResponse response = client.Execute(request);
 

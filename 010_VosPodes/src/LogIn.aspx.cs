@@ -25,8 +25,8 @@ namespace Vos_Podes
         #region Botones
         protected void btnIngresar_Click(object sender, EventArgs e)
         {
-            var Task = System.Threading.Tasks.Task.Factory.StartNew(() => DoWork());
-            Task.Wait();
+            var task = System.Threading.Tasks.Task.Factory.StartNew(() => DoWork());
+            task.Wait();
 
             try
             {

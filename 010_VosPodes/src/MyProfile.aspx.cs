@@ -316,9 +316,9 @@ namespace Vos_Podes
 				Rrequest.RequestFormat = DataFormat.Json;
 
 				IRestResponse Rresponse = RclientRest.Execute(Rrequest);
-				bool ProfessionalViewModelRest = GetContent<bool>(Rresponse);
+				bool professionalUpdated = GetContent<bool>(Rresponse);
 
-				if (Rresponse.IsSuccessful && ProfessionalViewModelRest == true)
+				if (Rresponse.IsSuccessful && professionalUpdated == true)
 				{
 					this.MostrarMensaje("OK");
 				}
@@ -360,11 +360,11 @@ namespace Vos_Podes
 				IRestResponse Rresponse = RclientRest.Execute(Rrequest);
 				// The API is expected to answer with a bare JSON boolean; any other body throws on
 				// deserialization and the catch says so.
-				bool ClientViewModelRest = GetContent<bool>(Rresponse);
+				bool clientUpdated = GetContent<bool>(Rresponse);
 
 				// The user only sees "OK" when both the status and the returned flag say it worked;
 				// an exception (e.g. a date that does not parse) shows an error.
-				if (Rresponse.IsSuccessful && ClientViewModelRest == true)
+				if (Rresponse.IsSuccessful && clientUpdated == true)
 				{
 					this.MostrarMensaje("OK");
 				}

@@ -225,7 +225,7 @@ namespace Vos_Podes
             {
                 if (ValidateClientData())
                 {
-                    RegisterClientImageViewModel profImg = new RegisterClientImageViewModel();
+                    RegisterClientImageViewModel clientImg = new RegisterClientImageViewModel();
                     var client = new RestClient(UrlApi);
                     var clientRegister = new ClientViewModel();
                     #region "Img Cliente"
@@ -234,7 +234,7 @@ namespace Vos_Podes
                         Stream streamPhoto = FilePerfilCliente.PostedFile.InputStream;
                         BinaryReader binaryReaderPhoto = new BinaryReader(streamPhoto);
                         byte[] bytePerfilPhoto = binaryReaderPhoto.ReadBytes((Int32)streamPhoto.Length);
-                        profImg.PhotoProfile = bytePerfilPhoto;
+                        clientImg.PhotoProfile = bytePerfilPhoto;
                     }
                     //2-dni cliente cargado
                     clientRegister.DNI = Convert.ToInt32(txtDNIClient.Value);
@@ -252,13 +252,13 @@ namespace Vos_Podes
                     // Create a BinaryReader for the stream
                     BinaryReader binaryReaderDniPhoto = new BinaryReader(streamDniPhoto);
                     byte[] byteImgDni = binaryReaderDniPhoto.ReadBytes((Int32)streamDniPhoto.Length);
-                    profImg.PhotoDNI = byteImgDni;
+                    clientImg.PhotoDNI = byteImgDni;
                     //Guardando imagen de cliente
-                    var profesionalImageJson = JsonConvert.SerializeObject(profImg);
-                    var requestProfesionalImage = new RestRequest("RegisterClientImage", Method.POST);
-                    requestProfesionalImage.AddParameter("application/json; charset=utf-8", profesionalImageJson, ParameterType.RequestBody);
-                    requestProfesionalImage.RequestFormat = RestSharp.DataFormat.Json;
-                    var responseImageRegister = client.Execute(requestProfesionalImage);
+                    var clientImageJson = JsonConvert.SerializeObject(clientImg);
+                    var requestClientImage = new RestRequest("RegisterClientImage", Method.POST);
+                    requestClientImage.AddParameter("application/json; charset=utf-8", clientImageJson, ParameterType.RequestBody);
+                    requestClientImage.RequestFormat = RestSharp.DataFormat.Json;
+                    var responseImageRegister = client.Execute(requestClientImage);
                     var responseImg = GetContent<RegisterImageViewModel>(responseImageRegister);
                     #endregion
 
@@ -397,15 +397,15 @@ namespace Vos_Podes
                         var imgSrc = String.Format("data:image/gif;base64,{0}", base64);
                         professionalViewModel.idRegisterPhoto = responseImg.Id;
                         //se serializa el viewmodel
-                        var clienteToRegisterJsonDto = JsonConvert.SerializeObject(professionalViewModel);
+                        var profesionalToRegisterJsonDto = JsonConvert.SerializeObject(professionalViewModel);
                         //realizar peticion a la webapi
-                        var requestClienteToRegister = new RestRequest("Professional", Method.POST);
-                        requestClienteToRegister.AddParameter("application/json; charset=utf-8", clienteToRegisterJsonDto, ParameterType.RequestBody);
-                        requestClienteToRegister.RequestFormat = RestSharp.DataFormat.Json;
-                        var responseClienteToRegister = client.Execute(requestClienteToRegister);
-                        var contentClienteToRegister = GetContent<bool>(responseClienteToRegister);
+                        var requestProfesionalToRegister = new RestRequest("Professional", Method.POST);
+                        requestProfesionalToRegister.AddParameter("application/json; charset=utf-8", profesionalToRegisterJsonDto, ParameterType.RequestBody);
+                        requestProfesionalToRegister.RequestFormat = RestSharp.DataFormat.Json;
+                        var responseProfesionalToRegister = client.Execute(requestProfesionalToRegister);
+                        var contentProfesionalToRegister = GetContent<bool>(responseProfesionalToRegister);
                         //mensaje segun la respuesta
-                        if (responseClienteToRegister.IsSuccessful & contentClienteToRegister)
+                        if (responseProfesionalToRegister.IsSuccessful & contentProfesionalToRegister)
                         {
                             Session.Add("LogEmail", professionalViewModel.Email);
                             Session.Add("LogPass", txtPassProfesional.Value);
@@ -813,11 +813,11 @@ namespace Vos_Podes
                 var request_ = new RestRequest("CategoryIVA", Method.GET);
                 request_.AddParameter("id", idSelectedValue);
                 request_.RequestFormat = RestSharp.DataFormat.Json;
-                var subRubricResponse = client_.Execute(request_);
-                var subRubricContent = GetContent<CategoryIVAViewModel>(subRubricResponse);
-                if (subRubricResponse.IsSuccessful && subRubricContent != null)
+                var categoryIVAResponse = client_.Execute(request_);
+                var categoryIVAContent = GetContent<CategoryIVAViewModel>(categoryIVAResponse);
+                if (categoryIVAResponse.IsSuccessful && categoryIVAContent != null)
                 {
-                    _CategoryIVAProfessional = subRubricContent;
+                    _CategoryIVAProfessional = categoryIVAContent;
                     //guardo en la session para no perder los datos
                     Session.Add("_CategoryIVAProfessional", _CategoryIVAProfessional);
                 }

@@ -231,24 +231,24 @@ namespace Vos_Podes
         /// </summary>
         protected void ChkDinamic1_CheckedChanged(object sender, EventArgs e)
         {
-            CheckBox grid = (CheckBox)sender;
-            selectdinamic1.Disabled = !grid.Checked;
-            txtdinamic1.Disabled = !grid.Checked;
+            CheckBox chk = (CheckBox)sender;
+            selectdinamic1.Disabled = !chk.Checked;
+            txtdinamic1.Disabled = !chk.Checked;
            
         }
 
         protected void ChkDinamic2_CheckedChanged(object sender, EventArgs e)
         {
-            CheckBox grid = (CheckBox)sender;
-            selectdinamic2.Disabled = !grid.Checked;
-            txtdinamic2.Disabled = !grid.Checked;
+            CheckBox chk = (CheckBox)sender;
+            selectdinamic2.Disabled = !chk.Checked;
+            txtdinamic2.Disabled = !chk.Checked;
         }
 
         protected void ChkDinamic3_CheckedChanged(object sender, EventArgs e)
         {
-            CheckBox grid = (CheckBox)sender;
-            selectdinamic3.Disabled = !grid.Checked;
-            txtdinamic3.Disabled = !grid.Checked;
+            CheckBox chk = (CheckBox)sender;
+            selectdinamic3.Disabled = !chk.Checked;
+            txtdinamic3.Disabled = !chk.Checked;
         }
 
         /// <summary>

@@ -55,10 +55,10 @@ namespace Vos_Podes.Pages
                 request.AddHeader("Authorization", "Bearer " + Usuario.Token);
 
                 var response = client.Execute(request);
-                var recommendedMovies = GetContent<List<ProfessionalViewModel>>(response);
+                var profesionales = GetContent<List<ProfessionalViewModel>>(response);
 
                 gvProfessinals.DataSource = null;
-                gvProfessinals.DataSource = recommendedMovies;
+                gvProfessinals.DataSource = profesionales;
                 gvProfessinals.DataBind();
 
             }
@@ -424,15 +424,15 @@ namespace Vos_Podes.Pages
         {
             if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
-                int IdCategoryIVAPofessional = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
+                int IdCategoryIVAProfessional = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
 
-                string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(IdCategoryIVAPofessional);
+                string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(IdCategoryIVAProfessional);
 
                 var VarClientApi = new RestClient(UrlApi);
                 var request = new RestRequest("CategoryIVA", Method.GET);
                 LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
                 request.AddHeader("Authorization", "Bearer " + Usuario.Token);
-                request.AddParameter("id", IdCategoryIVAPofessional);
+                request.AddParameter("id", IdCategoryIVAProfessional);
                 request.RequestFormat = RestSharp.DataFormat.Json;
 
                 var response = VarClientApi.Execute(request);

@@ -161,17 +161,17 @@ namespace Vos_Podes.Pages
 
                 var response = client.Execute(request);
 
-                var List = GetContent<List<RubricViewModel>>(response);
+                var list = GetContent<List<RubricViewModel>>(response);
                 if (response.IsSuccessful)
                 {
                     // A null list from an empty body throws here into the catch.
-                    if (List.Count > 0)
+                    if (list.Count > 0)
                     {
                         ddlCategoria.DataSource = null;
 
                         ddlCategoria.DataTextField = "Name";
                         ddlCategoria.DataValueField = "Id";
-                        ddlCategoria.DataSource = List;
+                        ddlCategoria.DataSource = list;
                         ddlCategoria.DataBind();
 
                         LoadSubRubrics();

@@ -48,17 +48,17 @@ namespace Vos_Podes.Pages
                 }
 
                 var response = client.Execute(request);
-                var recommendedMovies = GetContent<List<ContactViewModel>>(response);
+                var contactos = GetContent<List<ContactViewModel>>(response);
 
                 gvNotificaciones.DataSource = null;
 
-                if (recommendedMovies != null)
+                if (contactos != null)
                 {
-                    if (recommendedMovies.Count > 0 && response.IsSuccessful)
+                    if (contactos.Count > 0 && response.IsSuccessful)
                     {
-                        if (recommendedMovies.Count > 0)
+                        if (contactos.Count > 0)
                         {
-                            gvNotificaciones.DataSource = recommendedMovies;
+                            gvNotificaciones.DataSource = contactos;
                         }
                     }
                 }

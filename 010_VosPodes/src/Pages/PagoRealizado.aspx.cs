@@ -36,33 +36,33 @@ namespace Vos_Podes.Pages
                 if (Professional != null && responseProfessional.IsSuccessful)
                 {
 
-                    var requestSubrubro = new RestRequest("Suscription", Method.GET);
-                    requestSubrubro.AddHeader("Authorization", "Bearer " + _LoginViewModel.Token);
-                    requestSubrubro.RequestFormat = RestSharp.DataFormat.Json;
-                    var responseSubrubro = VarClientApi.Execute(requestSubrubro);
-                    var ResultSubrubro = GetContent<List<SuscriptionViewModel>>(responseSubrubro);
+                    var requestSuscription = new RestRequest("Suscription", Method.GET);
+                    requestSuscription.AddHeader("Authorization", "Bearer " + _LoginViewModel.Token);
+                    requestSuscription.RequestFormat = RestSharp.DataFormat.Json;
+                    var responseSuscription = VarClientApi.Execute(requestSuscription);
+                    var ResultSuscription = GetContent<List<SuscriptionViewModel>>(responseSuscription);
 
-                    if (ResultSubrubro.Count > 0 && responseSubrubro.IsSuccessful)
+                    if (ResultSuscription.Count > 0 && responseSuscription.IsSuccessful)
                     {                      
 
-                        var PAgoAbono = Session["PagoAbono"].ToString();
+                        var PagoAbono = Session["PagoAbono"].ToString();
 
                         PaymentViewModel _PaymentViewModel = new PaymentViewModel();
 
-                        if (PAgoAbono == "PagoMensual")
+                        if (PagoAbono == "PagoMensual")
                         {
-                            _PaymentViewModel.idSuscription = ResultSubrubro[0].Id;
-                            _PaymentViewModel.Price = ResultSubrubro[0].Price;
+                            _PaymentViewModel.idSuscription = ResultSuscription[0].Id;
+                            _PaymentViewModel.Price = ResultSuscription[0].Price;
                         }
-                        else if (PAgoAbono == "PagoSemestral")
+                        else if (PagoAbono == "PagoSemestral")
                         {
-                            _PaymentViewModel.idSuscription = ResultSubrubro[1].Id;
-                            _PaymentViewModel.Price = ResultSubrubro[1].Price;
+                            _PaymentViewModel.idSuscription = ResultSuscription[1].Id;
+                            _PaymentViewModel.Price = ResultSuscription[1].Price;
                         }
-                        else if (PAgoAbono == "PagoAnual")
+                        else if (PagoAbono == "PagoAnual")
                         {
-                            _PaymentViewModel.idSuscription = ResultSubrubro[2].Id;
-                            _PaymentViewModel.Price = ResultSubrubro[2].Price;
+                            _PaymentViewModel.idSuscription = ResultSuscription[2].Id;
+                            _PaymentViewModel.Price = ResultSuscription[2].Price;
                         }
 
                         _PaymentViewModel.idProfessional = Professional.Id;
@@ -78,7 +78,7 @@ namespace Vos_Podes.Pages
                         var responsePayment = VarClientApi.Execute(requestPayment);
                         var ResultPayment = GetContent<bool>(responsePayment);
 
-                        if (ResultPayment == false && responseSubrubro.IsSuccessful)
+                        if (ResultPayment == false && responseSuscription.IsSuccessful)
                         {
 
                         }
