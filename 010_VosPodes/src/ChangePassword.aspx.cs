@@ -144,9 +144,9 @@ namespace Vos_Podes
 
         private void MostrarMensaje(string Mensaje)
         {
-            string Mensaje2 = @"<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(Mensaje) + @"');</script>";
+            string script = @"<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(Mensaje) + @"');</script>";
 
-            ScriptManager.RegisterStartupScript(this, typeof(Page), "alerta", Mensaje2, false);
+            ScriptManager.RegisterStartupScript(this, typeof(Page), "alerta", script, false);
         }
     }
 }

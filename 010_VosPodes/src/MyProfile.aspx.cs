@@ -274,7 +274,7 @@ namespace Vos_Podes
 				txtServicios.Value = professional.Service;
 				LoadCategoryIVAEdit();
 				ddlCondicionIVAProEdit.SelectedValue = professional.idCategoryIVA.ToString();
-				SelectCategoryIVa();
+				SelectCategoryIVA();
 
 			}
 			catch
@@ -443,9 +443,9 @@ namespace Vos_Podes
 
 		protected void ddlCondicionIVAProEdit_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			SelectCategoryIVa();
+			SelectCategoryIVA();
 		}
-		private void SelectCategoryIVa()
+		private void SelectCategoryIVA()
 		{
 			// The items, unlike DataSource, are kept across postbacks in view state.
 			if (ddlCondicionIVAProEdit.Items.Count > 0)

@@ -87,7 +87,7 @@ namespace Vos_Podes
                     LoadRubrics();
                     SelectSubRubric();
                     LoadCategoryIVA();
-                    SelectCategoryIVa();
+                    SelectCategoryIVA();
                 }
 
             }
@@ -280,7 +280,7 @@ namespace Vos_Podes
                             {
                                 Session.Add("LogEmail", clientRegister.Email);
                                 Session.Add("LogPass", txtContraseñaClient.Value);
-                                LogiRegistrado();
+                                LoginRegistrado();
                                 Response.Redirect("~/Default.aspx", false);
                             }
                         }
@@ -409,7 +409,7 @@ namespace Vos_Podes
                         {
                             Session.Add("LogEmail", professionalViewModel.Email);
                             Session.Add("LogPass", txtPassProfesional.Value);
-                            LogiRegistrado();
+                            LoginRegistrado();
                             Response.Redirect("~/Default.aspx", false);
                         }
                     }
@@ -446,7 +446,7 @@ namespace Vos_Podes
             }
         }
 
-        private void LogiRegistrado()
+        private void LoginRegistrado()
         {
             Task tarea = Task.Factory.StartNew(() => DoWork());
             tarea.Wait(); //esperar a que se termine la tarea
@@ -797,13 +797,13 @@ namespace Vos_Podes
 
         protected void ddlCondicionIVAProfesional_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SelectCategoryIVa();
+            SelectCategoryIVA();
         }
 
         /// <summary>
         /// SELECCIONA la categoria IVA
         /// </summary>
-        private void SelectCategoryIVa()
+        private void SelectCategoryIVA()
         {
             if (ddlCondicionIVAProfesional.Items.Count > 0)
             {

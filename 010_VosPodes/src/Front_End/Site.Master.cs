@@ -88,9 +88,9 @@ namespace Front_End
 
         private void MostrarMensaje(string Mensaje)
         {
-            string Mensaje2 = @"<script type='text/javascript'>alert('" + Mensaje + @"');</script>";
+            string script = @"<script type='text/javascript'>alert('" + Mensaje + @"');</script>";
 
-            ScriptManager.RegisterStartupScript(this, typeof(Page), "alerta", Mensaje2, false);
+            ScriptManager.RegisterStartupScript(this, typeof(Page), "alerta", script, false);
         }
         protected void master_Page_PreLoad(object sender, EventArgs e)
         {
@@ -131,14 +131,14 @@ namespace Front_End
                     btnBienvenido.InnerText = "Bienvenido " + model.Name + "!";
                     footer = "©" + DateTime.Now.Year.ToString() + " - Sitio de Ejemplo";
                     btnIniciarSesion.Visible = false;
-                    AsignarPersimos(model.rol);
+                    AsignarPermisos(model.rol);
                 }
 
             }
 
         }
 
-        private void AsignarPersimos(RoleViewModel rol)
+        private void AsignarPermisos(RoleViewModel rol)
         {
 
             switch (rol.Name)

@@ -417,10 +417,10 @@ namespace Vos_Podes.Pages
 
         protected void ddlCondicionIVAProfesional_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SelectCategoryIVa();
+            SelectCategoryIVA();
         }
 
-        private void SelectCategoryIVa()
+        private void SelectCategoryIVA()
         {
             if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
