@@ -117,10 +117,8 @@ namespace Vos_Podes
         {
             try
             {
-                string decryptpwd = string.Empty;
                 byte[] todecode_byte = Convert.FromBase64String(encryptpwd);
-                decryptpwd = System.Text.Encoding.Unicode.GetString(todecode_byte);
-                return decryptpwd;
+                return System.Text.Encoding.Unicode.GetString(todecode_byte);
             }
             catch (Exception)
             {
@@ -131,10 +129,8 @@ namespace Vos_Podes
         }
         private static string Encriptar(string _cadenaAencriptar)
         {
-            string result = string.Empty;
             byte[] encryted = System.Text.Encoding.Unicode.GetBytes(_cadenaAencriptar);
-            result = Convert.ToBase64String(encryted);
-            return result;
+            return Convert.ToBase64String(encryted);
         }
         private static T GetContent<T>(IRestResponse response)
         {

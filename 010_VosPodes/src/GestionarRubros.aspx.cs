@@ -32,8 +32,7 @@ namespace Vos_Podes
 
         private static T GetContent<T>(IRestResponse response)
         {
-            var content = response.Content; 
-            return JsonConvert.DeserializeObject<T>(content);
+            return JsonConvert.DeserializeObject<T>(response.Content);
         }
 
         private void VerNuevo(Boolean visto)
@@ -176,9 +175,7 @@ namespace Vos_Podes
                     var request = new RestRequest("Rubric", Method.GET);
                     request.AddParameter("id", id);
                     IRestResponse response = client.Execute(request);
-                    RubricViewModel rubricviewmodel = GetContent<RubricViewModel>(response);
-
-                    RubricViewModel editRubrics = rubricviewmodel;
+                    RubricViewModel editRubrics = GetContent<RubricViewModel>(response);
 
                     Session.Add("rubric", editRubrics);
 

@@ -59,8 +59,7 @@ namespace Vos_Podes
 
         private static T GetContent<T>(IRestResponse response)
         {
-            var content = response.Content;
-            return JsonConvert.DeserializeObject<T>(content);
+            return JsonConvert.DeserializeObject<T>(response.Content);
         }
 
         private void VerNuevo(bool ver)
@@ -106,8 +105,7 @@ namespace Vos_Podes
                 {
                     SubRubricViewModel newsubrubric = new SubRubricViewModel();
                     newsubrubric.Name = txtNombre.Text;
-                    string index = ddlRubros.SelectedValue;
-                    newsubrubric.IdRubric = Convert.ToInt32(index);
+                    newsubrubric.IdRubric = Convert.ToInt32(ddlRubros.SelectedValue);
 
                     var JsonSubRubric = JsonConvert.SerializeObject(newsubrubric);
                     var client = new RestClient(UrlApi);

@@ -148,9 +148,7 @@ namespace Vos_Podes
         }
         private static T GetContent<T>(IRestResponse response)
         {
-            var content = response.Content; // raw content as string
-
-            return JsonConvert.DeserializeObject<T>(content);
+            return JsonConvert.DeserializeObject<T>(response.Content);
         }
         #endregion
     }

@@ -39,23 +39,19 @@ namespace Vos_Podes
             #region "Set Img"
             if (imgPerfilProfesiona != null)
             {
-                var img1 = imgPerfilProfesiona;
-                Session.Add("imgPerfilProfesiona", img1);
+                Session.Add("imgPerfilProfesiona", imgPerfilProfesiona);
             }
             if (imgDocProfesiona != null)
             {
-                var img2 = imgDocProfesiona;
-                Session.Add("imgDocProfesiona", img2);
+                Session.Add("imgDocProfesiona", imgDocProfesiona);
             }
             if (imgPerfilCliente != null)
             {
-                var img3 = imgPerfilCliente;
-                Session.Add("imgPerfilCliente", img3);
+                Session.Add("imgPerfilCliente", imgPerfilCliente);
             }
             if (imgDocCliente != null)
             {
-                var img4 = imgDocCliente;
-                Session.Add("imgDocCliente", img4);
+                Session.Add("imgDocCliente", imgDocCliente);
             }
             #endregion
 
@@ -134,8 +130,7 @@ namespace Vos_Podes
         /// <returns></returns>
         private static T GetContent<T>(IRestResponse response)
         {
-            var content = JsonConvert.DeserializeObject<T>(response.Content);
-            return content;
+            return JsonConvert.DeserializeObject<T>(response.Content);
         }
         #endregion
 
@@ -613,10 +608,8 @@ namespace Vos_Podes
 
         private static string Encriptar(string _cadenaAencriptar)
         {
-            string result = string.Empty;
             byte[] encryted = System.Text.Encoding.Unicode.GetBytes(_cadenaAencriptar);
-            result = Convert.ToBase64String(encryted);
-            return result;
+            return Convert.ToBase64String(encryted);
         }
         #endregion
 
@@ -878,8 +871,7 @@ namespace Vos_Podes
             request.AddParameter("Province", "Province");
             request.RequestFormat = RestSharp.DataFormat.Json;
             var response = client.Execute(request);
-            var locality = GetContent<List<LocalityViewModel>>(response);
-            return locality;
+            return GetContent<List<LocalityViewModel>>(response);
         }
 
         protected void GuardarRefLabo_Click(object sender, EventArgs e)
