@@ -135,8 +135,6 @@ namespace Vos_Podes
 							ImgClientProfile.Src = imgClient;
 						}
 						
-						String imageBase64Data = Convert.ToBase64String((byte[])Usuario.Photo);
-						String imageDataURL = string.Format("data:image/gif;base64,{0}", imageBase64Data);
 						nameUser.InnerText = Usuario.Name;
 						txtClientCorreo.Text = Usuario.Email;
 						txtClientDNI.Text = Usuario.DNI.ToString();
@@ -451,7 +449,6 @@ namespace Vos_Podes
 			if (ddlCondicionIVAProEdit.Items.Count > 0)
 			{
 				Int32 idSelected = Convert.ToInt32(ddlCondicionIVAProEdit.SelectedValue);
-				var jsonProfe = JsonConvert.SerializeObject(idSelected);
 				var Vclient = new RestClient(UrlApi);
 				var Vrequest = new RestRequest("CategoryIVA", Method.GET);
 				Vrequest.AddParameter("id", idSelected);

@@ -143,7 +143,6 @@ namespace Vos_Podes
             if (ddlLocalidadesClient.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlLocalidadesClient.SelectedValue);
-                string idLocality = JsonConvert.SerializeObject(idSelectedValue);
                 //se traera todas las datos de la Locality seleccionada
                 var client_ = new RestClient(UrlApi);
                 var request_ = new RestRequest("Locality", Method.GET);
@@ -190,7 +189,6 @@ namespace Vos_Podes
         private void LoadLocalitiesClient()
         {
             string idProvince = ddlProvinciasClient.SelectedValue;
-            string jsonLocality = JsonConvert.SerializeObject(idProvince);
             var client = new RestClient(UrlApi);
             var request = new RestRequest("Locality", Method.GET);
             request.AddParameter("id", idProvince);
@@ -388,8 +386,6 @@ namespace Vos_Podes
                     var responseImg = GetContent<RegisterImageViewModel>(responseImageRegister);
                     if (responseImageRegister.IsSuccessful && responseImg != null)
                     {
-                        var base64 = Convert.ToBase64String(profesionalImage.PhotoDNI);
-                        var imgSrc = String.Format("data:image/gif;base64,{0}", base64);
                         professionalViewModel.idRegisterPhoto = responseImg.Id;
                         //se serializa el viewmodel
                         var profesionalToRegisterJsonDto = JsonConvert.SerializeObject(professionalViewModel);
@@ -689,7 +685,6 @@ namespace Vos_Podes
         private void LoadLocalities()
         {
             string idProvince = ddlProvinciaProfesional.SelectedValue;
-            string jsonLocality = JsonConvert.SerializeObject(idProvince);
             var client = new RestClient(UrlApi);
             var request = new RestRequest("Locality", Method.GET);
             request.AddParameter("id", idProvince);
@@ -712,7 +707,6 @@ namespace Vos_Podes
         {
             string idRubric = ddlRubroProfesional.SelectedValue;
             var client = new RestClient(UrlApi);
-            string jsonSubRubric = JsonConvert.SerializeObject(idRubric);
             //se traeran todos los datos de la SubRubro seleccionada
             var request = new RestRequest("SubRubric", Method.GET);
             request.AddParameter("id", idRubric);
@@ -771,7 +765,6 @@ namespace Vos_Podes
             if (ddlSubrubroProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
-                string idSubRubric = JsonConvert.SerializeObject(idSelectedValue);
                 //se traeran todas las datos de la subrubro seleccionada
                 var client_ = new RestClient(UrlApi);
                 var request_ = new RestRequest("SubRubric", Method.GET);
@@ -801,7 +794,6 @@ namespace Vos_Podes
             if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
-                string idCategoryIVAIde = JsonConvert.SerializeObject(idSelectedValue);
                 var client_ = new RestClient(UrlApi);
                 var request_ = new RestRequest("CategoryIVA", Method.GET);
                 request_.AddParameter("id", idSelectedValue);
@@ -831,7 +823,6 @@ namespace Vos_Podes
             if (ddlLocalidadProfesional.Items.Count > 0)
             {
                 int idSelectedValue = Convert.ToInt32(ddlLocalidadProfesional.SelectedValue);
-                string idLocality = JsonConvert.SerializeObject(idSelectedValue);
                 //se traera todas las datos de la Locality seleccionada
                 var client_ = new RestClient(UrlApi);
                 var request_ = new RestRequest("Locality", Method.GET);

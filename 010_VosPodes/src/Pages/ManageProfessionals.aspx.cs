@@ -91,7 +91,6 @@ namespace Vos_Podes.Pages
             int rowIndex = Convert.ToInt32(e.CommandArgument);
 
             string Id = gvProfessinals.DataKeys[rowIndex].Value.ToString();
-            string Consulta = Newtonsoft.Json.JsonConvert.SerializeObject(Id);
 
             if (e.CommandName == "Edit")
             {
@@ -296,7 +295,6 @@ namespace Vos_Podes.Pages
         private void LoadLocalities()
         {
             string Provincia = ddlProvinciaProfesional.SelectedValue;
-            string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(Provincia);
 
             var VarClientApi = new RestClient(UrlApi);
             var requestLocalities = new RestRequest("Locality", Method.GET);
@@ -327,8 +325,6 @@ namespace Vos_Podes.Pages
             string Id = ddlRubroProfesional.SelectedValue;
 
             var VarClientApi = new RestClient(UrlApi);
-
-            string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(Id);
 
             var request = new RestRequest("SubRubric", Method.GET);
             LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
@@ -394,8 +390,6 @@ namespace Vos_Podes.Pages
             {
                 int IdSubRubroProfessional = Convert.ToInt32(ddlSubrubroProfesional.SelectedValue);
 
-                string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(IdSubRubroProfessional);
-
                 var VarClientApi = new RestClient(UrlApi);
                 var request = new RestRequest("SubRubric", Method.GET);
                 LoginViewModel Usuario = (LoginViewModel)Session["LoginViewModel"];
@@ -425,8 +419,6 @@ namespace Vos_Podes.Pages
             if (ddlCondicionIVAProfesional.Items.Count > 0)
             {
                 int IdCategoryIVAProfessional = Convert.ToInt32(ddlCondicionIVAProfesional.SelectedValue);
-
-                string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(IdCategoryIVAProfessional);
 
                 var VarClientApi = new RestClient(UrlApi);
                 var request = new RestRequest("CategoryIVA", Method.GET);
@@ -458,8 +450,6 @@ namespace Vos_Podes.Pages
             if (ddlLocalidadProfesional.Items.Count > 0)
             {
                 int IdLocality = Convert.ToInt32(ddlLocalidadProfesional.SelectedValue);
-
-                string _ProfessionalViewModel = Newtonsoft.Json.JsonConvert.SerializeObject(IdLocality);
 
                 var VarClientApi = new RestClient(UrlApi);
                 var request = new RestRequest("Locality", Method.GET);

@@ -82,8 +82,6 @@ namespace Vos_Podes.Pages
             {
                 int localityId = Convert.ToInt32(ddlLocalidad.SelectedValue);
 
-                string data = JsonConvert.SerializeObject(localityId);
-
                 var client = new RestSharp.RestClient(UrlApi);
                 var request = new RestRequest("Locality")
                 {
@@ -117,8 +115,6 @@ namespace Vos_Podes.Pages
             if (ddlSubCategoria.Items.Count > 0 && ddlSubCategoria.SelectedValue != "-1")
             {
                 int subRubricId = Convert.ToInt32(ddlSubCategoria.SelectedValue);
-
-                string data = JsonConvert.SerializeObject(subRubricId);
 
                 var client = new RestSharp.RestClient(UrlApi);
                 var request = new RestRequest("SubRubric")
@@ -196,7 +192,6 @@ namespace Vos_Podes.Pages
                 string rubricId = ddlCategoria.SelectedValue;
 
                 var client = new RestSharp.RestClient(UrlApi);
-                string data = JsonConvert.SerializeObject(rubricId);
 
                 var request = new RestRequest("SubRubric")
                 {
@@ -279,7 +274,6 @@ namespace Vos_Podes.Pages
                 string provinceId = ddlProvincia.SelectedValue;
 
                 var client = new RestSharp.RestClient(UrlApi);
-                string data = JsonConvert.SerializeObject(provinceId);
 
                 var request = new RestRequest("Locality")
                 {
