@@ -66,7 +66,7 @@ namespace Vos_Podes
                                     IRestResponse response2 = client2.Execute(request2);
                                     var changed = GetContent<bool>(response2);
 
-                                    if ((response2.IsSuccessful)&(changed==true))
+                                    if ((response2.IsSuccessful)&changed)
                                     {
                                         MostrarMensaje("La contraseña se ha cambiado exitosamente");
                                      

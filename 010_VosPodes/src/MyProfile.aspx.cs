@@ -26,7 +26,7 @@ namespace Vos_Podes
 
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			if (this.Page.IsPostBack == false)
+			if (!this.Page.IsPostBack)
 			{
 				PanelProfessional.Visible = false;
 				PanelUsuario.Visible = false;
@@ -99,7 +99,7 @@ namespace Vos_Podes
 						txtInstagramProfesional.Text = UsuarioF.Instagram;
 						txtFacebookProfesional.Text = UsuarioF.Facebook;
 						txtNroWhastappProfesional.Text = UsuarioF.NroWhastapp;
-						if (UsuarioF.SecureLife == true)
+						if (UsuarioF.SecureLife)
 						{
 							SeguroVideProfesionalSI.Checked = true;
 						}
@@ -126,11 +126,10 @@ namespace Vos_Podes
 
 						PanelUsuario.Visible = true;
 
-						// Photo must not be null: Count() throws on null, and the cast below also
-						// expects a byte array.
+						// Photo must not be null: Count() throws on null.
 						if (Usuario.Photo.Count() > 0)
 						{
-							string ConvertedImgClient = Convert.ToBase64String((byte[])Usuario.Photo);
+							string ConvertedImgClient = Convert.ToBase64String(Usuario.Photo);
 							string imgClient = string.Format("data:image/gif;base64,{0}", ConvertedImgClient);
 							ImgClientProfile.Src = imgClient;
 						}
@@ -245,8 +244,8 @@ namespace Vos_Podes
 				//TRAIGO LOS DATOS 
 				txtEncabezadoProfesional.InnerText = professional.Email + " - " + professional.DNI.ToString();
 				// Name is stored as "Apellido, Nombre"; GuardarProfesional_Click joins the two back.
-				this.txtNombreProfesional.Value = professional.Name.Split(Convert.ToChar(","))[1];
-				this.txtApellidoProfesional.Value = professional.Name.Split(Convert.ToChar(","))[0];
+				this.txtNombreProfesional.Value = professional.Name.Split(',')[1];
+				this.txtApellidoProfesional.Value = professional.Name.Split(',')[0];
 				this.txtDniProfesional.Value = professional.DNI.ToString();
 				txtFechaNacimientoProfesional.Text = professional.DayOfBorn.ToString("dd/MM/yyyy");
 				this.txtTelefonoProfesionalEd.Value = professional.Telephone;
@@ -255,7 +254,7 @@ namespace Vos_Podes
 
 				this.txtHorarioPRoEdit.Value = professional.WorkHour;
 
-				if (professional.SecureLife == true)
+				if (professional.SecureLife)
 				{
 					SeguroVidaProfEditSI.Checked = true;
 				}
@@ -316,7 +315,7 @@ namespace Vos_Podes
 				IRestResponse Rresponse = RclientRest.Execute(Rrequest);
 				bool professionalUpdated = GetContent<bool>(Rresponse);
 
-				if (Rresponse.IsSuccessful && professionalUpdated == true)
+				if (Rresponse.IsSuccessful && professionalUpdated)
 				{
 					this.MostrarMensaje("OK");
 				}
@@ -362,7 +361,7 @@ namespace Vos_Podes
 
 				// The user only sees "OK" when both the status and the returned flag say it worked;
 				// an exception (e.g. a date that does not parse) shows an error.
-				if (Rresponse.IsSuccessful && clientUpdated == true)
+				if (Rresponse.IsSuccessful && clientUpdated)
 				{
 					this.MostrarMensaje("OK");
 				}

@@ -108,8 +108,8 @@ namespace Vos_Podes.Pages
                 if (response.IsSuccessful && Result != null)
                 {
                     txtCorreoProfesional.Text = Result.Email;
-                    txtApellidoProfesional.Text = Result.Name.Split(Convert.ToChar(","))[0];
-                    txtNombreProfesional.Text = Result.Name.Split(Convert.ToChar(","))[1];
+                    txtApellidoProfesional.Text = Result.Name.Split(',')[0];
+                    txtNombreProfesional.Text = Result.Name.Split(',')[1];
                     txtDNIProfessional.Text = Result.DNI.ToString();
                     txtFechaNaciminetoProfesional.Text = Result.DayOfBorn.ToShortDateString();
                     txtHorarioLaboralProfesional.Text = Result.WorkHour;
@@ -139,7 +139,7 @@ namespace Vos_Podes.Pages
 
                     txtMatriculaProfesional.Text = Result.License;
                     txtServiciosProfesional.Text = Result.Service;
-                    idhidden.Value = Id.ToString();
+                    idhidden.Value = Id;
                     Session.Add("_Professional", Result);
 
                     StringBuilder sb = new StringBuilder();

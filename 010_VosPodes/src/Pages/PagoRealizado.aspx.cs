@@ -78,7 +78,7 @@ namespace Vos_Podes.Pages
                         var responsePayment = VarClientApi.Execute(requestPayment);
                         var ResultPayment = GetContent<bool>(responsePayment);
 
-                        if (ResultPayment == false && responseSuscription.IsSuccessful)
+                        if (!ResultPayment && responseSuscription.IsSuccessful)
                         {
 
                         }
