@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Utilities;
 using ViewModels.ViewModels;
 using System.Drawing;
 using System.Security.Cryptography;
@@ -331,7 +332,7 @@ namespace Vos_Podes
                         IsActive = true
                     };
                     if (RegProfessional)
-                        professionalViewModel.idRole = 2;
+                        professionalViewModel.idRole = (int)Enums.TipoUsuario.Professional;
                     professionalViewModel.Email = txtCorreoProfesional.Value;
                     professionalViewModel.NroWhastapp = txtNroWhastappProfesional.Value;
                     professionalViewModel.Name = txtApellidoProfesional.Value + ", " + txtNombreProfesional.Value;

@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Utilities;
 using ViewModels.ViewModels;
 using RestSharp;
 using Newtonsoft.Json;
@@ -298,10 +299,10 @@ namespace Vos_Podes
 
                     // Role 3 fills the sender as a client and role 2 as a professional; any other
                     // role sends the contact with neither sender field set.
-                    if(login.rol.Id == 3)
+                    if(login.rol.Id == (int)Enums.TipoUsuario.Client)
                     {
                         contact.FromIdClient = login.Id;
-                    }else if(login.rol.Id == 2)
+                    }else if(login.rol.Id == (int)Enums.TipoUsuario.Professional)
                     {
                         contact.FromIdProfessional = login.Id;
                     }
@@ -311,7 +312,7 @@ namespace Vos_Podes
 
                     contact.NombreCliente = login.Name;
                     // Every new contact request starts in state 1.
-                    contact.EstadoContacto = 1;
+                    contact.EstadoContacto = (int)Enums.EstadoContacto.Enviado;
                     contact.EmailProfessional = professional.Email;
 
                     string data = JsonConvert.SerializeObject(contact);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Utilities;
 using ViewModels;
 using ViewModels.ViewModels;
 
@@ -36,12 +37,12 @@ namespace Vos_Podes.Pages
                 var client = new RestClient(UrlApi);
                 var request = new RestRequest("Contact", Method.GET);
                 request.AddHeader("Authorization", "Bearer " + Usuario.Token);
-                if (Usuario.rol.Id == 3)
+                if (Usuario.rol.Id == (int)Enums.TipoUsuario.Client)
                 {
                     request.AddParameter("FromidCliente", Usuario.Id);
                     request.AddParameter("FromidProfessional", null);
                 }
-                else if (Usuario.rol.Id == 2)
+                else if (Usuario.rol.Id == (int)Enums.TipoUsuario.Professional)
                 {
                     request.AddParameter("FromidCliente", null);
                     request.AddParameter("FromidProfessional", Usuario.Id);

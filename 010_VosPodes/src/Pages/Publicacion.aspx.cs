@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Utilities;
 using ViewModels.ViewModels;
 using Newtonsoft.Json;
 using System.Web.Configuration;
@@ -118,7 +119,7 @@ namespace Vos_Podes.Pages
         {
             var model = (LoginViewModel)Session["LoginViewModel"];
             // Only users whose role id is 2 see the image that opens the new-offer modal.
-            if (model.rol.Id != 2) { imgnew.Visible = false; }
+            if (model.rol.Id != (int)Enums.TipoUsuario.Professional) { imgnew.Visible = false; }
 
             if (!this.Page.IsPostBack)
             {
